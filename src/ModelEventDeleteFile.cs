@@ -1,0 +1,12 @@
+namespace CoefficientsCalculation
+{
+    /// <summary>
+    /// Carries no data; its type alone identifies the request.
+    /// </summary>
+    public class ModelEventDeleteFile
+    {
+
+        public ModelEventDeleteFile() {
+        }
+    }
+}

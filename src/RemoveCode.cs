@@ -1,0 +1,14 @@
+using ZedGraph;
+using System.Windows;
+
+namespace CoefficientsCalculation
+{
+    /// <summary>
+    /// Carries no data; only its type signals the event.
+    /// </summary>
+    class RemoveCode
+    {
+        public RemoveCode() {
+        }
+    }
+}
