@@ -28,7 +28,7 @@ namespace CoefficientsCalculation
                 }
                 // The config file is looked up in the current directory, not the executable's
                 // directory.
-                if (listPath.Exists(config => config == directory + @"\config.txt"))
+                if (listPath.Exists(config => config == Path.Combine(directory, "config.txt")))
                 {
                     StreamReader sr = new StreamReader("config.txt", Encoding.UTF8);
                     while (!sr.EndOfStream)
@@ -553,7 +553,7 @@ namespace CoefficientsCalculation
             // the raw edges.
             zoomEvent.Invoke(this, new ModelEventZoom(minScalePointsCount, maxScalePointsCount, maxListF_temp, minListF_temp,
                             saveAxisLists[selectedIndex][0].datetime[minScalePointsCountF], saveAxisLists[selectedIndex][0].datetime[maxScalePointsCountF - 1], 
-                            filterOfMassives, doubleClickCheck));
+                            filterOfMassives, doubleClickChecked));
         }
 
         /// <summary>

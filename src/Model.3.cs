@@ -250,7 +250,7 @@ namespace CoefficientsCalculation
 
             /// <summary>
             /// Reads a calibration report file. It fills the coefficient table, the data-file path
-            /// list, the per-file data tables and the header string, then raises aq. After that it
+            /// list, the per-file data tables and the header string, then raises getXmlEvent. After that it
             /// fills report and oldA03. Any exception is only shown in a message box. Work done
             /// before the failure, including pathXmlFileWrite and the raised event, stays in
             /// effect.
@@ -422,7 +422,7 @@ namespace CoefficientsCalculation
                                                                                   
                     // The view is notified before report is built, so subscribers get the table
                     // even if the report part below fails.
-                    aq.Invoke(this, new ModelEventReadXml(T, xmlListPath, dss, eepromString, xmlList_p));
+                    getXmlEvent.Invoke(this, new ModelEventReadXml(T, xmlListPath, dss, eepromString, xmlList_p));
                     List<_File> lis = new List<_File>();
                     List<Point> lis2 = new List<Point>();
                     List<_File> lis3 = new List<_File>();

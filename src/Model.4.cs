@@ -68,7 +68,7 @@ namespace CoefficientsCalculation
                 // An empty value skips the edit and raises error event 3 instead.
                 if (_newValue == "")
                 {
-                    an(this, new ModelEventErrorCount(3, "changeXML"));
+                    errorCountEvent(this, new ModelEventErrorCount(3, "changeXML"));
                 }
 
                 // Row 1, column 0 also shifts every newA03 entry by the change from the previous
@@ -103,7 +103,7 @@ namespace CoefficientsCalculation
                     else if (_column == 1) { report.File.ElementAt(tryvalue).Point.ElementAt(_row).Y = NewValueDoubleToStr; }
                 } if (_newValue == "")
                 {
-                   an(this, new ModelEventErrorCount(3, "changeXML"));
+                   errorCountEvent(this, new ModelEventErrorCount(3, "changeXML"));
                 }
             }
             catch (Exception et) { MessageBox.Show(et.Message); }
@@ -275,7 +275,7 @@ namespace CoefficientsCalculation
             {
                 reCalcGraphCheck = false;
             }
-            ao(this, new ModelEventDeleteFile());
+            deleteFileEvent(this, new ModelEventDeleteFile());
         }
         #endregion
         #region Сортировка
@@ -374,7 +374,7 @@ namespace CoefficientsCalculation
             //если браковали по какой-то причине все полученные итерации попадания на режим 0, отправляем дальше нулавый фиктивный перечень
             if (aveHundreds.Count == 0)
             {
-                an(this, new ModelEventErrorCount(2, sortType));
+                errorCountEvent(this, new ModelEventErrorCount(2, sortType));
                 return new List<List<double>> { new List<double> { 0.00 }, new List<double> { 0.00 } };
             }
             // The trailing interval is added only after that check, so a run that is stable all
@@ -573,7 +573,7 @@ namespace CoefficientsCalculation
                 rgrTar.Rows.Add(row2);
             }
 
-            av(this, new ModelEventDensityTar(info1Array, info2Array));
+            aproxDensityEvent(this, new ModelEventDensityTar(info1Array, info2Array));
         }
 
         /// <summary>
@@ -590,7 +590,7 @@ namespace CoefficientsCalculation
                 P2.Add((saveAxisLists[numberFile][8]._value[i] + (A3[0] + saveAxisLists[numberFile][2]._value[i] * A3[1] + saveAxisLists[numberFile][10]._value[i] * A3[2])) / saveAxisLists[numberFile][4]._value[i]);
             }
             FlowRateCoeff = ApproxCoef_3(saveAxisLists[numberFile][2]._value, saveAxisLists[numberFile][10]._value, P2, saveAxisLists[numberFile][2]._value.Count);
-            aw(this, new ModelEventFlowRate(FlowRateCoeff));
+            aproxFlowRateEvent(this, new ModelEventFlowRate(FlowRateCoeff));
         }
         /// <summary>
         /// расчет коэффициентов механизма значения ВНО и сортировка переменнх
@@ -643,7 +643,7 @@ namespace CoefficientsCalculation
                 row["y"] = 0;
                 coriolTar.Rows.Add(row);
             }
-            ax(this, new ModelEventRate(info1Array));
+            aproxRateEvent(this, new ModelEventRate(info1Array));
         }
         #endregion
     }

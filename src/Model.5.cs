@@ -84,7 +84,7 @@ namespace CoefficientsCalculation
                     saveZeroBorders[numberFile].Clear();
                 }
 
-                ay(this, new ModelEventReturnRemote(filtredArrlistForMessage, 
+                returnRemoveEvent(this, new ModelEventReturnRemote(filtredArrlistForMessage, 
                     listOfMinScales[numberFile], saveAxisLists[numberFile][0].datetime[0],
                     saveAxisLists[numberFile][0].datetime[listOfMinScales[numberFile]-1], startMaxValueFor,
                     startMinValueFor, maxListFor, minListFor));
@@ -93,7 +93,7 @@ namespace CoefficientsCalculation
             {
                 // An empty stack means there is nothing to undo, so error code 4 is reported
                 // instead.
-                an(this, new ModelEventErrorCount(4, "returnRemote"));
+                errorCountEvent(this, new ModelEventErrorCount(4, "returnRemote"));
             }
         } // вернуть удаление
 
@@ -144,14 +144,14 @@ namespace CoefficientsCalculation
                                                 GetRange(saveZeroBorders[numberFile][0], saveZeroBorders[numberFile][1] -
                                                                                 saveZeroBorders[numberFile][0])
                            .Average();
-                az(this, new ModelEventSaveZeroRate(saveAxisLists[numberFile][0].datetime[saveZeroBorders[numberFile][0]],
+                saveZeroRateEvent(this, new ModelEventSaveZeroRate(saveAxisLists[numberFile][0].datetime[saveZeroBorders[numberFile][0]],
                     saveAxisLists[numberFile][0].datetime[saveZeroBorders[numberFile][1]]));
             }
             catch
             {
                 // Any failure, such as a parse error, no file with a Surface, or an index out of
                 // range, is reported as error code 7.
-                an(this, new ModelEventErrorCount(7));
+                errorCountEvent(this, new ModelEventErrorCount(7));
             }
         } // метод сохранения границ о нулевой скорости в выбранном файле
     }

@@ -338,14 +338,14 @@ namespace CoefficientsCalculation
                     }
                     // The second-to-last axis is density and the last is rate. The name and colour
                     // arguments depend on that order of appending.
-                    ap(this, new ModelEventReCalculate(ppl, ppl2,
+                    reCalculateEvent(this, new ModelEventReCalculate(ppl, ppl2,
                         saveAxisLists[0][saveAxisLists[0].Count - 2].name, saveAxisLists[0][saveAxisLists[0].Count - 2].nameOfColor,
                         saveAxisLists[0][saveAxisLists[0].Count - 1].name, saveAxisLists[0][saveAxisLists[0].Count - 1].nameOfColor,
                         maxList, minList, maxList2, minList2, canVis2, reCalcCheck, maxListForMethod, minListForMethod));                    
                 }
                 else
                 {
-                    an(this, new ModelEventErrorCount(5, "addDR"));
+                    errorCountEvent(this, new ModelEventErrorCount(5, "addDR"));
                 }
             }
             catch (Exception ex)

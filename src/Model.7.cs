@@ -104,8 +104,59 @@ namespace CoefficientsCalculation
         /// Encoding name kept as a string.
         /// </summary>
         private string declaration = "UTF-8";
+        private string pathXmlFileWrite; //путь открытого XML-файла
+        private double oldA03; //прежнее значение A0 поверхности p3
+
+        public string LastRPTFilePath; //последняя папка rpt-файлов
+        public string LastXMLFilePath; //последний XML-файл
+
+        private int sumOfReadAxis; //количество осей, прочитанных из первого файла пары
+        private string openFile1, openFile2; //пара файлов .rpt и Ex.rpt
+        private int sumOfOpenGraph; //количество открытых файлов
+        private int countOfAxisFirstOpenFile; //количество осей первого открытого файла
+        private string _nameOfFile;
+        private int minScaleOfAxisMassive; //общее количество точек осей файла
+        private bool filterOfMassives, zoomFilter, doubleClickCheck;
+        private int numOfFilter; //шаг прореживания
+        private bool reCalcGraphCheck; //добавлены ли оси плотности и расхода
+        private int num36; //число коэффициентов аппроксимации (6 или 3)
+        private int indexAveragePressure, indexAverageDensity;
+        private double sPressureZero, sDensityZero;
+
+        public event ModelHandler<Model> changed;
+        public event ModelHandlerVisible<Model> visibleEvent;
+        public event ModelHandlerShowDelete<Model> showedAllEvent;
+        public event ModelHandlerShowDelete<Model> deletedAllEvent;
+        public event ModelHandlerColor<Model> colorChangedEvent;
+        public event ModelHandlerZoom<Model> zoomEvent;
+        public event ModelHandlerAprox_6<Model> aproxEvent_6;
+        public event ModelHandlerAprox_3<Model> aproxEvent_3;
+        public event ModelHandlerCut<Model> cutAxisEvent;
+        public event ModelHandlerErrorCount<Model> errorCountEvent;
+        public event ModelHandlerDeleteFile<Model> deleteFileEvent;
+        public event ModelHandlerReCalculate<Model> reCalculateEvent;
+        public event ModelHandlerReadXml<Model> getXmlEvent;
+        public event ModelHandlerGetTextFile<Model> getTextFileEvent;
+        public event ModelHandlerSaveTextFile<Model> saveTextFileEvent;
+        public event ModelHandlerPressureAprox<Model> aproxPressureEvent;
+        public event ModelHandlerDensityTar<Model> aproxDensityEvent;
+        public event ModelHandlerFlowRate<Model> aproxFlowRateEvent;
+        public event ModelHandlerRate<Model> aproxRateEvent;
+        public event ModelHandlerReturnRemote<Model> returnRemoveEvent;
+        public event ModelHandlerSaveZeroRate<Model> saveZeroRateEvent;
+        public event ModelHandlerCopyDensity<Model> copyDensityEvent;
+        public event ModelHandlerAddTarRow<Model> addTarRowEvent;
+        public event ModelHandlerRemoveTarRow<Model> removeTarRowEvent;
 
         public Model(){}
+
+        /// <summary>
+        /// An .rpt2 sample is an Int32 whose four bytes are an IEEE-754 single.
+        /// </summary>
+        private float eDataToFloat(int data)
+        {
+            return BitConverter.ToSingle(BitConverter.GetBytes(data), 0);
+        }
 
         /// <summary>
         /// Builds a fresh calibration set from the current coefficients: shows the five surface
@@ -209,7 +260,7 @@ namespace CoefficientsCalculation
                 tarDataTables.Add(rgrTar);
                 // The observer is told before report is rebuilt, so it receives the live DataTable
                 // objects, not copies.
-                aq.Invoke(this, new ModelEventReadXml(xmlComponentTable, APathTar, tarDataTables, xmlComponentType, surfaceIndexes));
+                getXmlEvent.Invoke(this, new ModelEventReadXml(xmlComponentTable, APathTar, tarDataTables, xmlComponentType, surfaceIndexes));
 
                 //создание нового XML-файла
                 Surface p1 = new Surface();
@@ -401,11 +452,11 @@ namespace CoefficientsCalculation
                 }
                 // Indexes are shifted down by one because density.cor occupies position 0 of
                 // report.File while the view lists only tar tables.
-                ba.Invoke(this, new ModelEventCopyDensity(densityIndex - 1, rgrIndex - 1, densityFromIndex, rgrFromIndex)); //ссылка на контроллер
+                copyDensityEvent.Invoke(this, new ModelEventCopyDensity(densityIndex - 1, rgrIndex - 1, densityFromIndex, rgrFromIndex)); //ссылка на контроллер
             }
             catch
             {
-                an.Invoke(this, new ModelEventErrorCount(6));//нет файла density.tar
+                errorCountEvent.Invoke(this, new ModelEventErrorCount(6));//нет файла density.tar
             }
         }
 
@@ -419,7 +470,7 @@ namespace CoefficientsCalculation
                 // nameOfTarTable must equal a stored Path exactly; no match gives index -1 and an
                 // exception shown in a message box.
                 report.File[report.File.FindIndex(el => el.Path == nameOfTarTable)].Point.Add(newPoint);
-                bb.Invoke(this, new ModelEventAddTarRow()); //ссылка на контроллер
+                addTarRowEvent.Invoke(this, new ModelEventAddTarRow()); //ссылка на контроллер
             }
             catch (Exception ex)
             {
@@ -436,7 +487,7 @@ namespace CoefficientsCalculation
             try
             {
                 report.File[report.File.FindIndex(el => el.Path == nameOfTarTable)].Point.RemoveAt(removeIndex);
-                bc.Invoke(this, new ModelEventRemoveTarRow()); //ссылка на контроллер
+                removeTarRowEvent.Invoke(this, new ModelEventRemoveTarRow()); //ссылка на контроллер
             }
             catch (Exception ex)
             {

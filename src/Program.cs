@@ -27,7 +27,7 @@ namespace CoefficientsCalculation
                 string currDir = Environment.CurrentDirectory;
                 // Written to the current working directory, which need not be the executable's
                 // folder; the file is overwritten.
-                StreamWriter writer = new StreamWriter(currDir + @"\config.txt", false, Encoding.UTF8);
+                StreamWriter writer = new StreamWriter(Path.Combine(currDir, "config.txt"), false, Encoding.UTF8);
 
                 writer.WriteLine("[colors]");
                 // One line per ColorsGraph name, so colorsList must hold at least 16 entries or

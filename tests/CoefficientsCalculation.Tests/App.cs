@@ -1,0 +1,78 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CoefficientsCalculation.Tests
+{
+    /// <summary>
+    /// Joins Model, Form1 and Controller as Program.Main does, on a shown window, with the
+    /// model's static lists cleared first.
+    /// </summary>
+    class App : IDisposable
+    {
+        public readonly Model model;
+        public readonly Form1 form;
+        public readonly Controller controller;
+        public readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+        public App()
+        {
+            foreach (FieldInfo field in typeof(Model).GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                ((IList)field.GetValue(null)).Clear();
+            }
+            Directory.CreateDirectory(folder);
+            model = new Model();
+            form = new Form1();
+            controller = new Controller(form, model);
+            form.Show();
+        }
+
+        public string PathOf(string name)
+        {
+            return Path.Combine(folder, name);
+        }
+
+        /// <summary>
+        /// Opens a recording the way the form's menu does.
+        /// </summary>
+        public void Open(string name, int rptType)
+        {
+            controller.getFile(PathOf(name), name, rptType);
+        }
+
+        /// <summary>
+        /// Runs the action and closes every message box it shows; returns their captions.
+        /// </summary>
+        public static List<string> Answer(Action action)
+        {
+            List<string> captions = new List<string>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => !(f is Form1)).ToList())
+                {
+                    captions.Add(box.Text);
+                    box.Close();
+                }
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+            return captions;
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+            Directory.Delete(folder, true);
+        }
+    }
+}
