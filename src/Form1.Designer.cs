@@ -127,14 +127,12 @@ namespace CoefficientsCalculation
             // 
             // listFiles: выбранный файл показывается, отмеченные участвуют в аппроксимации
             // 
-            this.listFiles.CheckOnClick = true;
             this.listFiles.Name = "listFiles";
             this.listFiles.Size = new System.Drawing.Size(160, 300);
             this.listFiles.SelectedIndexChanged += new System.EventHandler(this.listFiles_SelectedIndexChanged);
             // 
             // listChannels
             // 
-            this.listChannels.CheckOnClick = true;
             this.listChannels.Name = "listChannels";
             this.listChannels.Size = new System.Drawing.Size(160, 300);
             this.listChannels.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listChannels_ItemCheck);

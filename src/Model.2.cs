@@ -104,14 +104,13 @@ namespace CoefficientsCalculation
         {
             // Only mode 1 reads paired rpt.txt files. Any other value reads a single rpt2 file and
             // skips the channel-count check.
+            axisList.Clear();
+            stepList.Clear();
+            sumList.Clear();
+            dtrList.Clear();
+            sumOfReadAxis = 0;
             if (rpt == 1)
             {
-                axisList.Clear();
-                stepList.Clear();
-                sumList.Clear();
-                dtrList.Clear();
-                sumOfReadAxis = 0;
-
                 // Removing the file name from the end of the full path leaves the directory with
                 // its trailing separator.
                 string openFilePathPass = openFilePath.Remove(openFilePath.Length - openFileName.Length, openFileName.Length);
@@ -195,7 +194,12 @@ namespace CoefficientsCalculation
             }
             else
             {
+                clearMassives();
                 readRpt2File(openFilePath);
+                if (sumOfOpenGraph == 0)
+                {
+                    countOfAxisFirstOpenFile = axisList.Count;
+                }
                 sumOfOpenGraph++;
             }
             _nameOfFile  = "Номер куста - (не определен). Номер скважины - (не определен).";

@@ -552,12 +552,10 @@ namespace CoefficientsCalculation
                     startMinValueF.Add(axisList[v].startMinValue);
                     nameOfColorF.Add(axisList[v].nameOfColor);
                 }
-                // With more than 8 channels the filter and scale lists are restarted, and a
-                // snapshot of the current channels is saved with them.
+                // With more than 8 channels a snapshot of the current channels is saved with the
+                // file's filter and scale entries.
                 if (axisList.Count > 8)
                 {
-                    listOfNumFilter.Clear();
-                    listOfMinScales.Clear();
                     List<Axis> axisListSave = new List<Axis>();
                     for (i = 0; i < axisList.Count; i++) {
                         axisListSave.Add(axisList[i]);
