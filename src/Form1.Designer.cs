@@ -222,10 +222,10 @@ namespace CoefficientsCalculation
             // 
             // labelTime, labelZeroRate
             // 
+            this.labelTime.AutoSize = true;
             this.labelTime.Name = "labelTime";
-            this.labelTime.Size = new System.Drawing.Size(320, 20);
+            this.labelZeroRate.AutoSize = true;
             this.labelZeroRate.Name = "labelZeroRate";
-            this.labelZeroRate.Size = new System.Drawing.Size(320, 20);
             // 
             // textResult
             // 

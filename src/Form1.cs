@@ -279,7 +279,6 @@ namespace CoefficientsCalculation
                 listChannels.Items.Add(file.nameOfAxis[i], file.visibleAxis[i]);
             }
             fillingChecks = false;
-            listChannels.Refresh();
             listFiles.Items.Add(graphFiles.Count + ". " + DateTime.FromOADate(e.dateOfFile1), true);
             listFiles.SelectedIndex = graphFiles.Count - 1;
         }
@@ -404,6 +403,8 @@ namespace CoefficientsCalculation
 
         public void aproximation_Rate(IModel model, ModelEventRate e)
         {
+            // Mono's grid binds only one of two columns whose names differ only in case.
+            e.DtqQ_1.Columns["Q"].ColumnName = "Q ";
             gridResult1.DataSource = e.DtqQ_1;
             gridResult2.DataSource = null;
         }
@@ -593,6 +594,8 @@ namespace CoefficientsCalculation
         {
             zedGraph.AxisChange();
             zedGraph.Invalidate();
+            // Mono does not repaint a check set while the channel list is filled.
+            listChannels.Refresh();
         }
 
         #endregion

@@ -20,6 +20,8 @@ namespace CoefficientsCalculation.Tests
         public readonly Model model;
         public readonly Form1 form;
         public readonly Controller controller;
+        readonly List<string> boxes = new List<string>();
+        readonly Timer timer = new Timer { Interval = 50 };
         public readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 
         public App()
@@ -33,6 +35,17 @@ namespace CoefficientsCalculation.Tests
             form = new Form1();
             controller = new Controller(form, model);
             form.Show();
+            // Every message box is closed at once; its caption is kept for Answer, and one that no
+            // Answer took fails the test.
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => !(f is Form1)).ToList())
+                {
+                    boxes.Add(box.Text);
+                    box.Close();
+                }
+            };
+            timer.Start();
         }
 
         public string PathOf(string name)
@@ -49,30 +62,22 @@ namespace CoefficientsCalculation.Tests
         }
 
         /// <summary>
-        /// Runs the action and closes every message box it shows; returns their captions.
+        /// Runs the action; returns the captions of the message boxes it showed.
         /// </summary>
-        public static List<string> Answer(Action action)
+        public List<string> Answer(Action action)
         {
-            List<string> captions = new List<string>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => !(f is Form1)).ToList())
-                {
-                    captions.Add(box.Text);
-                    box.Close();
-                }
-            };
-            timer.Start();
             action();
-            timer.Stop();
-            return captions;
+            List<string> shown = new List<string>(boxes);
+            boxes.Clear();
+            return shown;
         }
 
         public void Dispose()
         {
+            timer.Dispose();
             form.Dispose();
             Directory.Delete(folder, true);
+            Assert.Empty(boxes);
         }
     }
 }

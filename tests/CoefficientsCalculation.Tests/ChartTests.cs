@@ -89,7 +89,7 @@ namespace CoefficientsCalculation.Tests
                 app.form.buttonReturn.PerformClick();
                 Assert.Equal(Enumerable.Range(200, 100).Select(k => (double)k), Ys(app.form.graphFiles[1].pane.CurveList[2]));
 
-                Assert.Equal(new[] { "Ошибка 4" }, App.Answer(() => app.form.buttonReturn.PerformClick()));
+                Assert.Equal(new[] { "Ошибка 4" }, app.Answer(() => app.form.buttonReturn.PerformClick()));
             }
         }
 

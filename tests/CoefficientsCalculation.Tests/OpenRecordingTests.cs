@@ -45,7 +45,7 @@ namespace CoefficientsCalculation.Tests
                 app.Open("A.rpt", 1);
                 Recordings.WriteRpt(app.PathOf("B.rpt"), Recordings.Names(0, 8), Recordings.Values(8, 100, (i, k) => k % 5));
 
-                Assert.Equal(new[] { "Ошибка 1" }, App.Answer(() => app.Open("B.rpt", 1)));
+                Assert.Equal(new[] { "Ошибка 1" }, app.Answer(() => app.Open("B.rpt", 1)));
                 Assert.Single(app.form.listFiles.Items);
                 Assert.Single(app.form.graphFiles);
             }
