@@ -332,7 +332,7 @@ namespace CoefficientsCalculation
         private System.Windows.Forms.ToolStripMenuItem menuOpenRpt2;
         private System.Windows.Forms.ToolStripMenuItem menuOpenXml;
         private System.Windows.Forms.ToolStripMenuItem menuSaveXml;
-        private System.Windows.Forms.ToolStripMenuItem menuNewXml;
+        internal System.Windows.Forms.ToolStripMenuItem menuNewXml;
         internal ZedGraph.ZedGraphControl zedGraph;
         private System.Windows.Forms.FlowLayoutPanel panelBottom;
         internal System.Windows.Forms.CheckedListBox listFiles;

@@ -53,6 +53,11 @@ namespace CoefficientsCalculation.Tests
             return Path.Combine(folder, name);
         }
 
+        public static double[] Ys(ZedGraph.CurveItem curve)
+        {
+            return Enumerable.Range(0, curve.Points.Count).Select(k => curve.Points[k].Y).ToArray();
+        }
+
         /// <summary>
         /// Opens a recording the way the form's menu does.
         /// </summary>

@@ -7,7 +7,7 @@ namespace CoefficientsCalculation.Tests
 {
     public class CalibrationTests
     {
-        static readonly double[] Six = { 1000, 2, 3, 0.1, 0.05, 0.02 };
+        internal static readonly double[] Six = { 1000, 2, 3, 0.1, 0.05, 0.02 };
         static readonly double[] Three = { 5, 0.5, -0.25 };
 
         static double Surface6(double t1, double t2)
@@ -23,7 +23,7 @@ namespace CoefficientsCalculation.Tests
         /// <summary>
         /// Temperatures 2 and 10 vary; frequency 4 and tic 8 follow the two surfaces exactly.
         /// </summary>
-        static double[][] Fitted(double shift)
+        internal static double[][] Fitted(double shift)
         {
             return Recordings.Values(16, 100, (i, k) =>
             {
@@ -36,7 +36,7 @@ namespace CoefficientsCalculation.Tests
         /// Four steady regimes of 150 samples: pressures 0, 5, 10, 20, densities 0.5, 1, 1.5, 2
         /// and rates 0 to 3 at four temperature pairs.
         /// </summary>
-        static double[][] Stepped()
+        internal static double[][] Stepped()
         {
             double[] t1 = { 10, 20, 30, 40 }, t2 = { 15, 15, 25, 30 }, pressure = { 0, 5, 10, 20 }, density = { 0.5, 1, 1.5, 2 };
             return Recordings.Values(16, 600, (i, k) =>
@@ -60,7 +60,7 @@ namespace CoefficientsCalculation.Tests
             return app.form.textResult.Lines.Skip(1).Select(line => double.Parse(line.Split('=')[1])).ToArray();
         }
 
-        static double[] Column(System.Windows.Forms.DataGridView grid, int column)
+        internal static double[] Column(System.Windows.Forms.DataGridView grid, int column)
         {
             return grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(row => Convert.ToDouble(row.Cells[column].Value)).ToArray();
         }
@@ -127,22 +127,30 @@ namespace CoefficientsCalculation.Tests
             }
         }
 
+        /// <summary>
+        /// A fitted recording and a stepped one; the fits come from the first, the tables from the second.
+        /// </summary>
+        internal static App Calibrated()
+        {
+            App app = new App();
+            Recordings.WritePair(app.folder, "A.rpt", Fitted(0));
+            Recordings.WritePair(app.folder, "B.rpt", Stepped());
+            app.Open("A.rpt", 1);
+            app.Open("B.rpt", 1);
+            app.controller.aproximation_6(new List<bool> { true, false });
+            app.controller.aproximation_3(new List<bool> { true, false });
+            app.controller.aproximationPressure(1);
+            app.controller.aproximationDensity(1);
+            app.controller.aproximationFlowRate(1);
+            app.controller.aproximationRate(1);
+            return app;
+        }
+
         [Fact]
         public void DensityAndRateCurvesNeedAReportAndAZeroRateInEveryFile()
         {
-            using (App app = new App())
+            using (App app = Calibrated())
             {
-                Recordings.WritePair(app.folder, "A.rpt", Fitted(0));
-                Recordings.WritePair(app.folder, "B.rpt", Stepped());
-                app.Open("A.rpt", 1);
-                app.Open("B.rpt", 1);
-                app.controller.aproximation_6(new List<bool> { true, false });
-                app.controller.aproximation_3(new List<bool> { true, false });
-                app.controller.aproximationPressure(1);
-                app.controller.aproximationDensity(1);
-                app.controller.aproximationFlowRate(1);
-                app.controller.aproximationRate(1);
-
                 Assert.Equal(new[] { "Ошибка 7" }, app.Answer(() => app.controller.saveZeroRate(10, 30, 0)));
                 app.controller.addXMLFile();
                 app.controller.saveZeroRate(10, 30, 0);
@@ -160,7 +168,7 @@ namespace CoefficientsCalculation.Tests
             }
         }
 
-        class Tolerance : IEqualityComparer<double>
+        internal class Tolerance : IEqualityComparer<double>
         {
             public bool Equals(double x, double y) { return Math.Abs(x - y) < 1e-5 * Math.Max(1, Math.Abs(x)); }
             public int GetHashCode(double value) { return 0; }

@@ -7,11 +7,6 @@ namespace CoefficientsCalculation.Tests
 {
     public class ChartTests
     {
-        static double[] Ys(CurveItem curve)
-        {
-            return Enumerable.Range(0, curve.Points.Count).Select(k => curve.Points[k].Y).ToArray();
-        }
-
         /// <summary>
         /// Two .rpt pairs whose sample k of channel i is i * 100 + k.
         /// </summary>
@@ -82,12 +77,12 @@ namespace CoefficientsCalculation.Tests
             {
                 app.form.listFiles.SelectedIndex = 1;
                 app.controller.cutAxisNow(10.2, 20.7, 1);
-                double[] cut = Ys(app.form.graphFiles[1].pane.CurveList[2]);
+                double[] cut = App.Ys(app.form.graphFiles[1].pane.CurveList[2]);
                 Assert.Equal(Enumerable.Range(0, 10).Concat(Enumerable.Range(20, 80)).Select(k => 200.0 + k), cut);
                 Assert.Equal(100, app.form.graphFiles[0].pane.CurveList[2].Points.Count);
 
                 app.form.buttonReturn.PerformClick();
-                Assert.Equal(Enumerable.Range(200, 100).Select(k => (double)k), Ys(app.form.graphFiles[1].pane.CurveList[2]));
+                Assert.Equal(Enumerable.Range(200, 100).Select(k => (double)k), App.Ys(app.form.graphFiles[1].pane.CurveList[2]));
 
                 Assert.Equal(new[] { "Ошибка 4" }, app.Answer(() => app.form.buttonReturn.PerformClick()));
             }

@@ -8,11 +8,6 @@ namespace CoefficientsCalculation.Tests
 {
     public class OpenRecordingTests
     {
-        static double[] Ys(CurveItem curve)
-        {
-            return Enumerable.Range(0, curve.Points.Count).Select(k => curve.Points[k].Y).ToArray();
-        }
-
         [Fact]
         public void RptFileOpensWithItsExTwinAsSixteenCurves()
         {
@@ -28,7 +23,7 @@ namespace CoefficientsCalculation.Tests
                 Assert.Equal(16, pane.CurveList.Count);
                 for (int i = 0; i < 16; i++)
                 {
-                    Assert.Equal(values[i], Ys(pane.CurveList[i]));
+                    Assert.Equal(values[i], App.Ys(pane.CurveList[i]));
                     Assert.True(pane.CurveList[i].IsVisible);
                     Assert.True(app.form.listChannels.GetItemChecked(i), "check " + i);
                 }
@@ -64,8 +59,8 @@ namespace CoefficientsCalculation.Tests
                 Assert.Equal(Recordings.Names(0, 16), app.form.listChannels.Items.Cast<string>());
                 Assert.Equal(16, pane.CurveList.Count);
                 // The first half of the channels drop their first sample; all keep the shortest length.
-                Assert.Equal(values[0].Skip(1), Ys(pane.CurveList[0]));
-                Assert.Equal(values[15].Take(99), Ys(pane.CurveList[15]));
+                Assert.Equal(values[0].Skip(1), App.Ys(pane.CurveList[0]));
+                Assert.Equal(values[15].Take(99), App.Ys(pane.CurveList[15]));
             }
         }
 
