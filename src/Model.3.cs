@@ -250,9 +250,9 @@ namespace CoefficientsCalculation
 
             /// <summary>
             /// Reads a calibration report file. It fills the coefficient table, the data-file path
-            /// list, the per-file data tables and the header string, then raises getXmlEvent. After that it
-            /// fills report and oldA03. Any exception is only shown in a message box. Work done
-            /// before the failure, including pathXmlFileWrite and the raised event, stays in
+            /// list, the per-file data tables and the header string, then raises getXmlEvent. After
+            /// that it fills report and oldA03. Any exception is only shown in a message box. Work
+            /// done before the failure, including pathXmlFileWrite and the raised event, stays in
             /// effect.
             /// </summary>
             public void ReadXml(string pathXmlFile)
