@@ -65,7 +65,7 @@ namespace CoefficientsCalculation.Tests
         }
 
         [Fact]
-        public void ConfigWrittenByProgramIsReadBack()
+        public void ConfigWrittenByProgramIsReadBackAndNewFoldersAreKept()
         {
             using (App app = new App())
             {
@@ -86,6 +86,11 @@ namespace CoefficientsCalculation.Tests
                 Assert.Equal(colors, app.model.colorsList);
                 Assert.Equal("/data/rpt", app.form.RPTPath);
                 Assert.Equal("/data/report.xml", app.form.XMLPath);
+
+                Assert.False(app.form.fileOpen);
+                app.controller.saveTextFile("/data/new", "/data/report.xml");
+                Assert.True(app.form.fileOpen);
+                Assert.Equal("/data/new", app.model.LastRPTFilePath);
             }
         }
     }
