@@ -597,15 +597,15 @@ namespace CoefficientsCalculation
                                             if (el.HasAttributes)
                                             {
                                                 // Files from the third on are always added. The
-                                                // second is added only when a serial is present,
-                                                // because otherwise it is already stored as the
+                                                // second is added only when no serial is present,
+                                                // because with one it is already stored as the
                                                 // surface file.
                                                 if (indexLis > 2)
                                                 {
                                                     file.Type = el.Attribute("type").Value.ToString();
                                                     file.Path = el.Attribute("path").Value.ToString();
                                                 }
-                                                if (indexLis == 2 & eepromInfo == true)
+                                                if (indexLis == 2 & eepromInfo == false)
                                                 {
                                                     file.Type = el.Attribute("type").Value.ToString();
                                                     file.Path = el.Attribute("path").Value.ToString();
@@ -634,7 +634,7 @@ namespace CoefficientsCalculation
                                                 report.File.Add(lis4[i2]);
                                                 i2++;
                                             }
-                                            if (indexLis == 2 & eepromInfo == true)
+                                            if (indexLis == 2 & eepromInfo == false)
                                             {
                                                 file.Point = lp[i2];
                                                 lis4.Add(file);

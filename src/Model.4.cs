@@ -87,8 +87,9 @@ namespace CoefficientsCalculation
         }
 
         /// <summary>
-        /// Edits a point of table numTable. Table n lives in report.File entry n + 1. Column 0 sets
-        /// X and column 1 sets Y; any other column changes nothing.
+        /// Edits a point of table numTable. Table n lives in report.File entry n, or n + 1 when it
+        /// comes after the surface file. Column 0 sets X and column 1 sets Y; any other column
+        /// changes nothing.
         /// </summary>
         public void ChangeXml2(int _row, int _column, string _newValue, int numTable)
         {
@@ -96,7 +97,7 @@ namespace CoefficientsCalculation
             {
                 if (_row >= 0 && _column >= 0 && _newValue != "")
                 {
-                    int tryvalue = numTable + 1;
+                    int tryvalue = numTable < report.File.FindIndex(el => el.Surface != null) ? numTable : numTable + 1;
                     string formatStr = _newValue.Replace('.', ',');
                     string NewValueDoubleToStr = String.Format("{0:0.0000000}", double.Parse(formatStr));
                     if (_column == 0) { report.File.ElementAt(tryvalue).Point.ElementAt(_row).X = NewValueDoubleToStr; }

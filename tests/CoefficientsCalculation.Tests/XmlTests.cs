@@ -77,6 +77,40 @@ namespace CoefficientsCalculation.Tests
             }
         }
 
+        static IEnumerable<string> Files(string path)
+        {
+            return XDocument.Load(path).Descendants("file").Select(file => file.ToString());
+        }
+
+        [Fact]
+        public void EditedFirstTarTableOfADeviceReportIsSavedWithTheSurfaceFileOnce()
+        {
+            using (App app = OpenReport())
+            {
+                Edit(app.form.gridTar, 1, 1, "4,5");
+                app.Answer(() => app.controller.writeXml(app.PathOf("saved.xml")));
+
+                XDocument saved = XDocument.Load(app.PathOf("saved.xml"));
+                Assert.Equal(new[] { @"\internal\pressure.tar", @"\external\density.cor", @"\external\density.tar", @"\external\coriol.tar", @"\external\rotate.tar", @"\external\rgr.tar" },
+                    saved.Descendants("file").Select(file => (string)file.Attribute("path")));
+                Assert.Equal(new[] { "0,0000000", "4,5000000" }, saved.Descendants("file").First().Elements("point").Select(point => point.Element("y").Value));
+            }
+        }
+
+        [Fact]
+        public void SavedReportOpenedAndSavedAgainKeepsEveryTable()
+        {
+            using (App app = CalibrationTests.Calibrated())
+            {
+                app.controller.addXMLFile();
+                app.Answer(() => app.controller.writeXml(app.PathOf("new1.xml")));
+                app.controller.getXml(app.PathOf("new1.xml"));
+                app.Answer(() => app.controller.writeXml(app.PathOf("new1b.xml")));
+
+                Assert.Equal(Files(app.PathOf("new1.xml")), Files(app.PathOf("new1b.xml")));
+            }
+        }
+
         [Fact]
         public void AddedAndRemovedTarRowsReachTheReport()
         {
