@@ -52,12 +52,6 @@ namespace CoefficientsCalculation
                         {
                             colorsList.Add(listRead.ElementAt(indexColors + i));
                         }
-                        // Entries 16 and 17 are the density and rate colours. They are added only
-                        // when recalculated graphs are enabled.
-                        if (reCalcGraphCheck) { 
-                        colorsList.Add(colorDensity);
-                        colorsList.Add(colorRate);
-                        }
                         LastRPTFilePath = listRead.ElementAt(indexPathRPT + 1);
                         LastXMLFilePath = listRead.ElementAt(indexPathXML + 1);
                     }
@@ -79,6 +73,12 @@ namespace CoefficientsCalculation
                     }
                     LastRPTFilePath = @"c:";
                     LastXMLFilePath = @"c:";
+                }
+                // Entries 16 and 17 are the density and rate colours. They are added only
+                // when recalculated graphs are enabled.
+                if (reCalcGraphCheck) { 
+                colorsList.Add(colorDensity);
+                colorsList.Add(colorRate);
                 }
             }
             // The event fires on every call. When the file is already open, it just re-sends the
@@ -440,9 +440,9 @@ namespace CoefficientsCalculation
             int rightShow = Convert.ToInt32(Math.Ceiling(right));
             // Plotted X values are indices into the thinned series, so they are multiplied by this
             // file's thinning step to get raw sample indices. For example, left 120.6 with step 3
-            // gives raw index 360.
-            int minScalePointsCountF = Convert.ToInt32(Math.Floor(Math.Floor(left) * listOfNumFilter[selectedIndex]));
-            int maxScalePointsCountF = Convert.ToInt32(Math.Ceiling(Math.Floor(right) * listOfNumFilter[selectedIndex]));
+            // gives raw index 361.
+            int minScalePointsCountF = Convert.ToInt32(Math.Floor(left * listOfNumFilter[selectedIndex]));
+            int maxScalePointsCountF = Convert.ToInt32(Math.Ceiling(right * listOfNumFilter[selectedIndex]));
             // The right edge is clamped to the last raw index so the range stays inside the
             // series.
             if (maxScalePointsCountF > listOfMinScales[selectedIndex])
@@ -522,9 +522,9 @@ namespace CoefficientsCalculation
             maxScalePointsCount = Convert.ToInt32(Math.Ceiling(right));
 
             // This is the same plotted-to-raw mapping as in the cut. For example, left 100.4 and
-            // right 200.7 with step 3 give raw indices 300 to 600.
-            minScalePointsCountF = Convert.ToInt32(Math.Floor(Math.Floor(left) * listOfNumFilter[selectedIndex]));
-            maxScalePointsCountF = Convert.ToInt32(Math.Ceiling(Math.Floor(right) * listOfNumFilter[selectedIndex]));
+            // right 200.7 with step 3 give raw indices 301 to 603.
+            minScalePointsCountF = Convert.ToInt32(Math.Floor(left * listOfNumFilter[selectedIndex]));
+            maxScalePointsCountF = Convert.ToInt32(Math.Ceiling(right * listOfNumFilter[selectedIndex]));
             // Unlike the cut, this uses >= so the end index stays below the series length.
             if (maxScalePointsCountF >= listOfMinScales[selectedIndex])
             {
@@ -671,10 +671,12 @@ namespace CoefficientsCalculation
             // проходит по давлению с входа
             List<List<double>> listSortPressureInput = SortAlgorithm(saveAxisLists[numberFile][12]._value, saveAxisLists[numberFile][8]._value, "pressure"); //давление входа
 
-            // The returned index selects the reference value from the sorted channel 8 list.
+            // The returned index selects the reference value from the sorted channel 8 list, as
+            // it was before normalization.
+            List<double> ticBeforeNormalization = new List<double>(listSortPressure[1]);
             indexAveragePressure = normalizationTicForPressure(listSortPressure.ElementAt(0), listSortPressure.ElementAt(1));
 
-            sPressureZero = listSortPressure[1][indexAveragePressure];
+            sPressureZero = ticBeforeNormalization[indexAveragePressure];
             #region Таблица для Давл-тик
 
             DataTable pressTicDataTable = new DataTable();

@@ -274,6 +274,7 @@ namespace CoefficientsCalculation
                 {
                     StreamReader readFile = File.OpenText(pathXmlFile);
                     string docString = readFile.ReadToEnd();
+                    readFile.Close();
                     XDocument doc = XDocument.Parse(docString);
                    
                     T = TableXML();
@@ -383,6 +384,7 @@ namespace CoefficientsCalculation
 
                     StreamReader readFile2 = File.OpenText(pathXmlFile);
                     string docString2 = readFile2.ReadToEnd();
+                    readFile2.Close();
                     XDocument doc2 = XDocument.Parse(docString2);
 
                     DataSet ds;
@@ -411,11 +413,11 @@ namespace CoefficientsCalculation
                             }
                             else
                             {
-                                index++;
-                                // An empty tar element removes its path from the list. This keeps
-                                // xmlListPath aligned with dss, assuming paths and tar elements
-                                // appear in the same order.
-                                xmlListPath.RemoveAt(index - 1);
+                                // An empty tar element removes its path from the list. index
+                                // counts only the tables kept, so it is the path's place after
+                                // earlier removals. This keeps xmlListPath aligned with dss,
+                                // assuming paths and tar elements appear in the same order.
+                                xmlListPath.RemoveAt(index);
                             }
                         }
                     }
@@ -447,15 +449,15 @@ namespace CoefficientsCalculation
                             {
                                 declaration = doc2.Declaration.Encoding.ToString();
                             }
-                            // eepromInfo becomes true as soon as any report element has sn. Only
-                            // then is Sn read.
+                            // eepromInfo becomes true as soon as any report element has sn. Sn is
+                            // read only from the elements that have one.
                             foreach (var elem in doc2.Descendants("report"))
                             {
                                 if (elem.Element("sn") != null)
                                 {
                                     eepromInfo = true;
                                 }
-                                if (eepromInfo == true)
+                                if (elem.Element("sn") != null)
                                 {
                                     report.Sn = elem.Element("sn").Value.ToString();
                                 }
@@ -493,7 +495,7 @@ namespace CoefficientsCalculation
                                         foreach (var el2 in p.Parent.Descendants("point"))
                                         {
                                             Point po = new Point();
-                                            if (el2.Element("y") != null)
+                                            if (el2.Element("x") != null)
                                             {
                                                 po.X = el2.Element("x").Value.ToString();
                                             }

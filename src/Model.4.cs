@@ -72,15 +72,15 @@ namespace CoefficientsCalculation
                 }
 
                 // Row 1, column 0 also shifts every newA03 entry by the change from the previous
-                // value. For example, with oldA03 = 2 and a new value of 2.5, each entry gains 0.5
-                // and oldA03 becomes 2.5.
+                // value, read with the same point-to-comma conversion. For example, with oldA03 = 2
+                // and a new value of 2.5, each entry gains 0.5 and oldA03 becomes 2.5.
                 if (_row == 1 && _column == 0)
                 {
                     for (int i = 0; i < newA03.Count; i++)
                     {
-                        newA03[i] = newA03[i] + double.Parse(_newValue) - oldA03;
+                        newA03[i] = newA03[i] + double.Parse(_newValue.Replace('.', ',')) - oldA03;
                     }
-                    oldA03 = double.Parse(_newValue);
+                    oldA03 = double.Parse(_newValue.Replace('.', ','));
                 }
             }
             catch (Exception et) { MessageBox.Show(et.Message); }
@@ -394,8 +394,8 @@ namespace CoefficientsCalculation
             }
 
             // For pressure, the first regime whose average is near the minimum (below min +
-            // limitTar) is kept as the first element, and all other near-minimum regimes are
-            // dropped. If none is near the minimum, regime 0 is taken and reinserted at the front.
+            // limitTar) is moved to the front, and all other near-minimum regimes are dropped.
+            // If none is near the minimum, regime 0 stays first, once.
             if (sortType == "pressure")
             {
                 int indexFirst;
@@ -407,6 +407,8 @@ namespace CoefficientsCalculation
                 }
                 averageDensity1 = aveHundreds[indexFirst];
                 averageDensity2 = aveHundreds2[indexFirst];
+                aveHundreds.RemoveAt(indexFirst);
+                aveHundreds2.RemoveAt(indexFirst);
                 while (aveHundreds.Exists(element => element < limitTar + min))
                 {
                     index = aveHundreds.FindIndex(element => element < limitTar + min);
@@ -509,10 +511,11 @@ namespace CoefficientsCalculation
             // вид списка: ось х - плотности, ось у - ТИК
             List<List<double>> arrayAfterSort = new List<List<double>>();
             arrayAfterSort = SortAlgorithm(allDensity, saveAxisLists[numberFile][8]._value, "density");
-            // The tic list is normalized in place here, so sDensityZero reads the value after
-            // normalization.
+            // The tic list is normalized in place here, so sDensityZero is read from a copy made
+            // before normalization.
+            List<double> ticBeforeNormalization = new List<double>(arrayAfterSort[1]);
             indexAverageDensity = normalizationTicForDensity(arrayAfterSort.ElementAt(0), arrayAfterSort.ElementAt(1));
-            sDensityZero = arrayAfterSort[1][indexAverageDensity];
+            sDensityZero = ticBeforeNormalization[indexAverageDensity];
 
             DataTable info1Array = new DataTable();
             info1Array = null;

@@ -105,10 +105,11 @@ namespace CoefficientsCalculation
         {
             try
             {
-                // The left border is floored and then scaled by the filter factor. For example,
-                // left 3.7 with factor 10 gives index 30, and right 5.2 gives index 50.
-                int x = Convert.ToInt32(Math.Floor(Math.Floor(left) * listOfNumFilter[numberFile]));
-                int y = Convert.ToInt32(Math.Ceiling(Math.Floor(right) * listOfNumFilter[numberFile]));
+                // The borders are scaled by the filter factor, then the left one is floored and
+                // the right one raised. For example, left 3.7 with factor 10 gives index 37, and
+                // right 5.2 gives index 52.
+                int x = Convert.ToInt32(Math.Floor(left * listOfNumFilter[numberFile]));
+                int y = Convert.ToInt32(Math.Ceiling(right * listOfNumFilter[numberFile]));
                 // The right border is clamped to the last valid sample index.
                 if (y >= listOfMinScales[numberFile])
                 {

@@ -110,8 +110,8 @@ namespace CoefficientsCalculation
                             else
                                 sek = dennsityx.FindIndex(el => Density_0 < el);
                             // This inverts the segment line to turn the computed value into the
-                            // table's y.
-                            saveAxisLists[i][lastCount]._value.Add((Density_0 - Tab[sek - 1][1]) / Tab[sek - 1][0]);
+                            // table's y; a flat segment gives its stored y.
+                            saveAxisLists[i][lastCount]._value.Add(Tab[sek - 1][0] == 0 ? density_y[sek - 1] : (Density_0 - Tab[sek - 1][1]) / Tab[sek - 1][0]);
                             // Each derived point takes its timestamp from axis 2, so every input
                             // axis must hold at least as many samples as axis 0.
                             saveAxisLists[i][lastCount].datetime.Add(saveAxisLists[i][2].datetime[j]);
@@ -266,8 +266,8 @@ namespace CoefficientsCalculation
                             else
                                 tic = coriolx.FindIndex(el => Rate_0 < el);
                             // The coriol conversion stores the magnitude only, so the sign of the
-                            // rate is dropped.
-                            saveAxisLists[numberOfFiltered][lastCount]._value.Add(Math.Abs((Rate_0 - coriolTab[tic - 1][1]) / coriolTab[tic - 1][0]));
+                            // rate is dropped; a flat segment gives its stored y.
+                            saveAxisLists[numberOfFiltered][lastCount]._value.Add(Math.Abs(coriolTab[tic - 1][0] == 0 ? coriol_y[tic - 1] : (Rate_0 - coriolTab[tic - 1][1]) / coriolTab[tic - 1][0]));
                             saveAxisLists[numberOfFiltered][lastCount].datetime.Add(saveAxisLists[numberOfFiltered][2].datetime[j]);
                         }
                         int borderNumber2 = 0;
@@ -351,7 +351,12 @@ namespace CoefficientsCalculation
             catch (Exception ex)
             {
                 // Any failure, such as a missing table path (index -1), a bad number or an empty
-                // series, ends the run here with only its message shown.
+                // series, ends the run here with only its message shown. Axes it had appended are
+                // dropped, so every file keeps as many axes as the scale lists.
+                foreach (List<Axis> axes in saveAxisLists)
+                {
+                    axes.RemoveRange(maxListF.Count, axes.Count - maxListF.Count);
+                }
                 MessageBox.Show(ex.Message);
             }            
         }

@@ -443,10 +443,9 @@ namespace CoefficientsCalculation
                 int densityFromIndex = report.File[densityIndex].Point.FindIndex(el => Double.Parse(el.Y) >= 0.99 && Double.Parse(el.Y) <= 1.01); //блок записи засечки режим ГРВ = +1
                 int rgrFromIndex = report.File[rgrIndex].Point.FindIndex(el => Double.Parse(el.Y) == 0); //блок определения где ГРВ = 0
  
-                // The bound uses the rgr row count minus the density start, so with
-                // densityFromIndex 2, rgrFromIndex 5 and 10 rgr rows it reaches rgr row 12 and
-                // throws; the rows already copied stay changed.
-                for (int i = 0; i < report.File[rgrIndex].Point.Count - densityFromIndex; i++) //копирование таблицы ПЛОТНОСТИ
+                // Rows are copied until either table runs out, so with densityFromIndex 2,
+                // rgrFromIndex 5 and 10 rows in each table rgr rows 5 to 9 get density rows 2 to 6.
+                for (int i = 0; i + rgrFromIndex < report.File[rgrIndex].Point.Count && i + densityFromIndex < report.File[densityIndex].Point.Count; i++) //копирование таблицы ПЛОТНОСТИ
                 {
                     report.File[rgrIndex].Point[i + rgrFromIndex].X = report.File[densityIndex].Point[i + densityFromIndex].Y;
                 }

@@ -205,14 +205,14 @@ namespace CoefficientsCalculation
                     // Halving each bound before adding gives the midpoint without summing the two
                     // extremes first. For example, min 2 and max 10 give 1 + 5 = 6.
                     axisList.ElementAt(f).middleOfAxis = axisList[f]._value.Max() / 2 + axisList[f]._value.Min() / 2;
-                    // A flat channel would give a zero-height range. Its max is forced to 1 so
-                    // that scaling never divides by zero.
+                    // A flat channel would give a zero-height range. Its max is set one unit above
+                    // its min so that scaling never divides by zero.
                     if (axisList[f].maxOfAxis == axisList[f].minOfAxis)
-                        axisList[f].maxOfAxis = 1;
+                        axisList[f].maxOfAxis = axisList[f].minOfAxis + 1;
                     axisList[f].startMaxValue = axisList[f]._value.Max();
                     axisList[f].startMinValue = axisList[f]._value.Min();
                     if (axisList[f].startMaxValue == axisList[f].startMinValue)
-                        axisList[f].startMaxValue = 1;
+                        axisList[f].startMaxValue = axisList[f].startMinValue + 1;
                 }
 
                 Console.WriteLine("Конец файла  = {0}", readFile.byteArray.Length);
@@ -325,6 +325,7 @@ namespace CoefficientsCalculation
                     numBytesRead += n;
                     numBytesToRead -= n;
                 }
+                fileStreamRpt2.Close();
 
                 string filename;
                 int byteFilename = Convert.ToInt32(bytearray[0]);
@@ -334,8 +335,7 @@ namespace CoefficientsCalculation
                 int bytePath = Convert.ToInt32(bytearray[16]);
 
                 string path;
-                // The length used here is taken from byteFilename, not from bytePath.
-                path = System.Text.Encoding.GetEncoding("windows-1251").GetString(bytearray, 17, byteFilename + 4);
+                path = System.Text.Encoding.GetEncoding("windows-1251").GetString(bytearray, 17, bytePath);
                 Console.WriteLine(path);
 
                 string statement;
@@ -569,7 +569,6 @@ namespace CoefficientsCalculation
                     listOfNumFilter.Add(numOfFilter);
                     listOfMinScales.Add(endScaleMassive);
                 }
-                fileStreamRpt2.Close();
                 stopWatch.Stop();
                 Console.WriteLine("Время исполнения кода: {0} миллисекунд", stopWatch.ElapsedMilliseconds);
             }
@@ -698,6 +697,7 @@ namespace CoefficientsCalculation
                 axisList.Add(new Axis());
                 maxListF.Add(0);
                 minListF.Add(0);
+                middleListF.Add(0);
                 colorsList.Add(colorDensity);
                 filtredArrlistF.Add(saveAxisLists[saveAxisCount][index].filtredArrlist);
                 nameOfColorF.Add(saveAxisLists[saveAxisCount][index].nameOfColor);
@@ -739,6 +739,7 @@ namespace CoefficientsCalculation
                 axisList.Add(new Axis());
                 maxListF.Add(0);
                 minListF.Add(0);
+                middleListF.Add(0);
                 colorsList.Add(colorRate);
                 filtredArrlistF.Add(saveAxisLists[saveAxisCount][index].filtredArrlist);
                 nameOfColorF.Add(saveAxisLists[saveAxisCount][index].nameOfColor);
@@ -753,14 +754,14 @@ namespace CoefficientsCalculation
         /// </summary>
         public static int minScaleOfMassive()
         {
-            // Starts from channel 0's count. A later channel replaces it only if its count is
-            // smaller and nonzero, so empty channels after the first never set the common length
-            // to 0.
+            // Starts from channel 0's count. A later channel replaces it if its count is nonzero
+            // and smaller, or if the count so far is 0, so empty channels never set the common
+            // length to 0 unless every channel is empty.
             int min = axisList[0].sumPoints;
             int i;
             for (i = 1; i < axisList.Count; i++)
             {
-                if (axisList[i].sumPoints < min && axisList[i].sumPoints != 0)
+                if ((axisList[i].sumPoints < min || min == 0) && axisList[i].sumPoints != 0)
                     min = axisList[i].sumPoints;
             }
             return min;

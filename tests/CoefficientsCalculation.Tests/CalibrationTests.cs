@@ -153,16 +153,31 @@ namespace CoefficientsCalculation.Tests
             {
                 Assert.Equal(new[] { "Ошибка 7" }, app.Answer(() => app.controller.saveZeroRate(10, 30, 0)));
                 app.controller.addXMLFile();
-                app.controller.saveZeroRate(10, 30, 0);
+                app.controller.saveZeroRate(10.2, 30.6, 0);
                 Assert.Contains("0:00:10 - ", app.form.labelZeroRate.Text);
+                Assert.EndsWith(" 0:00:31", app.form.labelZeroRate.Text);
                 Assert.Equal(new[] { "Ошибка 5" }, app.Answer(() => app.form.buttonDensityRate.PerformClick()));
 
                 app.controller.saveZeroRate(10, 30, 1);
+                // A run that fails on an emptied rgr table leaves no channels behind, so the runs
+                // after rows are added back show density and rate once.
+                app.form.comboTar.SelectedIndex = 4;
+                for (int row = 0; row < 3; row++)
+                {
+                    app.form.gridTar.CurrentCell = app.form.gridTar[0, 0];
+                    app.form.buttonRemoveTarRow.PerformClick();
+                }
+                Assert.Single(app.Answer(() => app.form.buttonDensityRate.PerformClick()));
+                app.form.buttonAddTarRow.PerformClick();
+                app.form.buttonAddTarRow.PerformClick();
                 for (int run = 0; run < 2; run++)
                 {
                     app.form.buttonDensityRate.PerformClick();
                     Assert.All(app.form.graphFiles, file => Assert.Equal(new[] { "Плотность1", "Расход1" },
                         file.pane.CurveList.Skip(16).Select(curve => curve.Label.Text)));
+                    // The new report's density and coriol tables are flat: the curves take their y.
+                    Assert.All(app.form.graphFiles, file => Assert.Equal(new[] { 0.0 },
+                        file.pane.CurveList.Skip(16).SelectMany(App.Ys).Distinct()));
                     Assert.Equal(18, app.form.listChannels.Items.Count);
                 }
             }

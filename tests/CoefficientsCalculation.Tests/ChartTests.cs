@@ -63,7 +63,7 @@ namespace CoefficientsCalculation.Tests
                 Assert.Equal(10, pane.XAxis.Scale.Min);
                 Assert.Equal(21, pane.XAxis.Scale.Max);
                 Assert.Equal(710, pane.YAxisList[7].Scale.Min);
-                Assert.Equal(719, pane.YAxisList[7].Scale.Max);
+                Assert.Equal(720, pane.YAxisList[7].Scale.Max);
 
                 app.controller.zoomGraph(0, 100, true, 0);
                 Assert.True(pane.XAxis.Scale.MinAuto && pane.XAxis.Scale.MaxAuto);
@@ -78,7 +78,7 @@ namespace CoefficientsCalculation.Tests
                 app.form.listFiles.SelectedIndex = 1;
                 app.controller.cutAxisNow(10.2, 20.7, 1);
                 double[] cut = App.Ys(app.form.graphFiles[1].pane.CurveList[2]);
-                Assert.Equal(Enumerable.Range(0, 10).Concat(Enumerable.Range(20, 80)).Select(k => 200.0 + k), cut);
+                Assert.Equal(Enumerable.Range(0, 10).Concat(Enumerable.Range(21, 79)).Select(k => 200.0 + k), cut);
                 Assert.Equal(100, app.form.graphFiles[0].pane.CurveList[2].Points.Count);
 
                 app.form.buttonReturn.PerformClick();
@@ -106,7 +106,7 @@ namespace CoefficientsCalculation.Tests
 
                 app.controller.zoomGraph(10.3, 20.6, false, 1);
                 Assert.Equal(1010, pane.YAxisList[10].Scale.Min);
-                Assert.Equal(1019, pane.YAxisList[10].Scale.Max);
+                Assert.Equal(1020, pane.YAxisList[10].Scale.Max);
             }
         }
 
@@ -127,7 +127,7 @@ namespace CoefficientsCalculation.Tests
                 Assert.Equal(0, app.form.listFiles.SelectedIndex);
                 Assert.Same(second, app.form.zedGraph.GraphPane);
                 app.controller.zoomGraph(10.3, 20.6, false, 0);
-                Assert.Equal(95, second.YAxisList[0].Scale.Max);
+                Assert.Equal(100, second.YAxisList[0].Scale.Max);
             }
         }
     }

@@ -13,7 +13,9 @@ namespace CoefficientsCalculation.Tests
         {
             using (App app = new App())
             {
-                double[][] values = Recordings.Values(16, 100, (i, k) => i * 100 + k % 7);
+                // Channel 0 holds no samples and reads as zeros; channel 1 is constant.
+                double[][] values = Recordings.Values(16, 100, (i, k) => i == 1 ? 5 : i * 100 + k % 7);
+                values[0] = new double[0];
                 Recordings.WritePair(app.folder, "A.rpt", values);
                 app.Open("A.rpt", 1);
 
@@ -21,7 +23,10 @@ namespace CoefficientsCalculation.Tests
                 Assert.Single(app.form.listFiles.Items);
                 Assert.Equal(Recordings.Names(0, 16), app.form.listChannels.Items.Cast<string>());
                 Assert.Equal(16, pane.CurveList.Count);
-                for (int i = 0; i < 16; i++)
+                Assert.Equal(new double[100], App.Ys(pane.CurveList[0]));
+                Assert.Equal(5, pane.YAxisList[1].Scale.Min);
+                Assert.Equal(6, pane.YAxisList[1].Scale.Max);
+                for (int i = 1; i < 16; i++)
                 {
                     Assert.Equal(values[i], App.Ys(pane.CurveList[i]));
                     Assert.True(pane.CurveList[i].IsVisible);

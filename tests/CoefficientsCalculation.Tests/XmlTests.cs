@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
@@ -64,11 +65,29 @@ namespace CoefficientsCalculation.Tests
         }
 
         [Fact]
+        public void EmptyTarTablesAreLeftOutAndTheOthersKeepTheirPaths()
+        {
+            using (App app = new App())
+            {
+                WriteReport(app.PathOf("report.xml"));
+                File.WriteAllText(app.PathOf("report.xml"), Regex.Replace(File.ReadAllText(app.PathOf("report.xml")),
+                    @"(<file path=""\\external\\(density|rotate)\.tar"" type=""tar"">).*?</file>", "$1</file>"));
+                app.controller.getXml(app.PathOf("report.xml"));
+
+                Assert.Equal(new[] { @"\internal\pressure.tar", @"\external\coriol.tar", @"\external\rgr.tar" }, app.form.comboTar.Items.Cast<string>());
+                app.form.comboTar.SelectedIndex = 2;
+                Assert.Equal("3,5000000", app.form.gridTar[1, 1].Value);
+            }
+        }
+
+        [Fact]
         public void EditedCoefficientIsSavedAndAnEmptyOneIsErrorThree()
         {
             using (App app = OpenReport())
             {
                 Edit(app.form.gridCoef, 1, 0, "2,5");
+                // A point is read as the decimal comma, also where a0 of p3 shifts the zero rates.
+                app.controller.changeXml1(1, 0, "2.5");
                 Assert.Equal(new[] { "Ошибка 3" }, app.Answer(() => Edit(app.form.gridTar, 0, 1, "")));
                 Assert.Single(app.Answer(() => app.controller.writeXml(app.PathOf("saved.xml"))));
 
@@ -161,13 +180,15 @@ namespace CoefficientsCalculation.Tests
                 Edit(app.form.gridTar, 0, 1, "1");
                 Edit(app.form.gridTar, 1, 1, "1,3");
                 Edit(app.form.gridTar, 2, 1, "1,6");
-                app.form.buttonCopyDensity.PerformClick();
+                // The rgr table is one row longer than the density table.
                 app.form.comboTar.SelectedIndex = 4;
-                Assert.Equal(new[] { 1, 1.3, 1.6 }, CalibrationTests.Column(app.form.gridTar, 0));
+                app.form.buttonAddTarRow.PerformClick();
+                app.form.buttonCopyDensity.PerformClick();
+                Assert.Equal(new[] { 1, 1.3, 1.6, 0 }, CalibrationTests.Column(app.form.gridTar, 0));
                 app.Answer(() => app.controller.writeXml(app.PathOf("copied.xml")));
 
                 XElement rgr = XDocument.Load(app.PathOf("copied.xml")).Descendants("file").Single(file => (string)file.Attribute("path") == @"\external\rgr.tar");
-                Assert.Equal(new[] { "1,0000000", "1,3000000", "1,6000000" }, rgr.Elements("point").Select(point => point.Element("x").Value));
+                Assert.Equal(new[] { "1,0000000", "1,3000000", "1,6000000", "0,0000000" }, rgr.Elements("point").Select(point => point.Element("x").Value));
             }
         }
     }
