@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ZedGraph;
-using System.Windows;
 namespace CoefficientsCalculation
 {
     /// <summary>

@@ -48,7 +48,7 @@ namespace CoefficientsCalculation
                     // the same as when the config is missing.
                     if (listRead.Count > 0)
                     {
-                        for (int i = 0; i < 16; i++)
+                        for (int i = 0; i < Enum.GetNames(typeof(ColorsGraph)).Length; i++)
                         {
                             colorsList.Add(listRead.ElementAt(indexColors + i));
                         }
@@ -57,7 +57,7 @@ namespace CoefficientsCalculation
                     }
                     else
                     {
-                        for (int i = 0; i < 16; i++)
+                        for (int i = 0; i < Enum.GetNames(typeof(ColorsGraph)).Length; i++)
                         {
                             colorsList.Add(Enum.GetName(typeof(ColorsGraph), i));
                         }
@@ -67,7 +67,7 @@ namespace CoefficientsCalculation
                 }
                 else
                 {
-                    for (int i = 0; i < 16; i++)
+                    for (int i = 0; i < Enum.GetNames(typeof(ColorsGraph)).Length; i++)
                     {
                         colorsList.Add(Enum.GetName(typeof(ColorsGraph), i));
                     }
@@ -351,7 +351,7 @@ namespace CoefficientsCalculation
                 _valueOfAxis.Add(new List<double>());
                 for (int i = minScalePointsCount; i < minScalePointsCountF; i++)
                 {
-                    _valueOfAxis[k].Add(Convert.ToDouble(saveAxisLists[selectedIndex][k]._value[i]));
+                    _valueOfAxis[k].Add(saveAxisLists[selectedIndex][k]._value[i]);
                 }
             }
 
@@ -386,12 +386,12 @@ namespace CoefficientsCalculation
             }
             for (int i = 0; i < saveAxisLists[selectedIndex].Count; i++)
             {
-                saveAxisLists[selectedIndex][i].maxOfAxis = Convert.ToDouble(saveAxisLists[selectedIndex][i]._value.Max());
-                saveAxisLists[selectedIndex][i].minOfAxis = Convert.ToDouble(saveAxisLists[selectedIndex][i]._value.Min());
+                saveAxisLists[selectedIndex][i].maxOfAxis = saveAxisLists[selectedIndex][i]._value.Max();
+                saveAxisLists[selectedIndex][i].minOfAxis = saveAxisLists[selectedIndex][i]._value.Min();
                 // Halving each bound before adding gives the midpoint. For example, max 10 and min
                 // 4 give 7.
-                saveAxisLists[selectedIndex][i].middleOfAxis = Convert.ToDouble(saveAxisLists[selectedIndex][i]._value.Max()) / 2 +
-                    Convert.ToDouble(saveAxisLists[selectedIndex][i]._value.Min()) / 2;
+                saveAxisLists[selectedIndex][i].middleOfAxis = saveAxisLists[selectedIndex][i]._value.Max() / 2 +
+                    saveAxisLists[selectedIndex][i]._value.Min() / 2;
                 // A flat channel gets max = min + 1 so the axis range is never zero height.
                 if (saveAxisLists[selectedIndex][i].maxOfAxis == saveAxisLists[selectedIndex][i].minOfAxis)
                 {
@@ -539,8 +539,8 @@ namespace CoefficientsCalculation
             {
                 // Limits are taken only over the zoomed raw range. A flat range again gets max =
                 // min + 1.
-                maxListF[i] = Convert.ToDouble(saveAxisLists[selectedIndex][i]._value.Skip(minScalePointsCountF).Take(maxScalePointsCountF - minScalePointsCountF).Max());
-                minListF[i] = Convert.ToDouble(saveAxisLists[selectedIndex][i]._value.Skip(minScalePointsCountF).Take(maxScalePointsCountF - minScalePointsCountF).Min());
+                maxListF[i] = saveAxisLists[selectedIndex][i]._value.Skip(minScalePointsCountF).Take(maxScalePointsCountF - minScalePointsCountF).Max();
+                minListF[i] = saveAxisLists[selectedIndex][i]._value.Skip(minScalePointsCountF).Take(maxScalePointsCountF - minScalePointsCountF).Min();
                 if (minListF[i] == maxListF[i])
                 {
                     maxListF[i] = minListF[i] + 1;
@@ -660,8 +660,7 @@ namespace CoefficientsCalculation
             List<double> squarePressure = new List<double>();
             foreach (double pr in saveAxisLists[numberFile][3]._value)
             {
-                double pr1 = pr;
-                squarePressure.Add(Math.Pow(pr1, 2));
+                squarePressure.Add(Math.Pow(pr, 2));
             }
             // Passing p² and p as the two inputs turns the three-term fit into a quadratic in
             // channel 3, predicting channel 4.
@@ -679,9 +678,7 @@ namespace CoefficientsCalculation
             sPressureZero = ticBeforeNormalization[indexAveragePressure];
             #region Таблица для Давл-тик
 
-            DataTable pressTicDataTable = new DataTable();
-            pressTicDataTable = null;
-            pressTicDataTable = TablePressTic();
+            DataTable pressTicDataTable = TablePressTic();
             DataRow pressTicRow = null;
             for (int i = 0; i < listSortPressure.ElementAt(0).Count; i++)
             {
@@ -692,9 +689,7 @@ namespace CoefficientsCalculation
             }
             #endregion
             #region Таблица для Давл-АЦП
-            DataTable pressADCDataTable = new DataTable();
-            pressADCDataTable = null;
-            pressADCDataTable = TablePressADC();
+            DataTable pressADCDataTable = TablePressADC();
             DataRow pressADCRow = null;
             for (int i = 0; i < listSortPressure.ElementAt(0).Count; i++)
             {

@@ -6,7 +6,6 @@ using System.Data;
 using ZedGraph;
 using System.Xml.Serialization;
 using System.Xml.Linq;
-using System.Data.SqlClient;
 
 namespace CoefficientsCalculation
 {
@@ -263,9 +262,6 @@ namespace CoefficientsCalculation
                 DataTable T = new DataTable();
                 List<String> eeprom = new List<String>();
                 List<String> xmlList_p = new List<String>();
-                List<System.Data.DataTable> ttt = new List<DataTable>();
-                string a;
-                string p_s;
                 char[] charsToTrim = { '\n', ' ' };
                 string eepromString = "";
                 T = null;
@@ -344,13 +340,11 @@ namespace CoefficientsCalculation
                         row = T.NewRow();
                         if (bufEements.Element("p") != null)
                         {
-                            sn_string = bufEements.Element("p").Value.ToString().Trim(charsToTrim);
+                            sn_string = bufEements.Element("p").Value.Trim(charsToTrim);
                             // Keeps only the first character of the trimmed p value, so "p" plus
                             // that character labels the surface. An empty p value makes Remove
                             // throw.
-                            a = sn_string.Remove(1);
-                            p_s = a.ToString();
-                            xmlList_p.Add("p"+ p_s);
+                            xmlList_p.Add("p" + sn_string.Remove(1));
 
                         }
                         if (bufEements.Element("a0") != null)
@@ -398,7 +392,7 @@ namespace CoefficientsCalculation
                         if (bufEements2.Name != "eeprom" && bufEements2.Name != "sn" && bufEements2.Attribute("type").Value == "tar")
                         {
                         
-                            if (bufEements2.Value.ToString() != "")
+                            if (bufEements2.Value != "")
                             {
                                 ds = new DataSet();
                                 using (var reader = bufEements2.CreateReader())
@@ -429,7 +423,6 @@ namespace CoefficientsCalculation
                     List<Point> lis2 = new List<Point>();
                     List<_File> lis3 = new List<_File>();
                     List<_File> lis4 = new List<_File>();
-                    List<Point> lis5 = new List<Point>();
                     List<List<Point>> lp = new List<List<Point>>();
                     Eeprom eep = new Eeprom();
                     List<Surface> surlis = new List<Surface>();
@@ -459,7 +452,7 @@ namespace CoefficientsCalculation
                                 }
                                 if (elem.Element("sn") != null)
                                 {
-                                    report.Sn = elem.Element("sn").Value.ToString();
+                                    report.Sn = elem.Element("sn").Value;
                                 }
                             }
                             if (eepromInfo == true)
@@ -468,11 +461,11 @@ namespace CoefficientsCalculation
                                 {
                                     if (bufEements2.Attribute("datetime") != null)
                                     {
-                                        eep.Datetime = bufEements2.Attribute("datetime").Value.ToString();
+                                        eep.Datetime = bufEements2.Attribute("datetime").Value;
                                     }
                                     if (bufEements2.Attribute("version") != null)
                                     {
-                                        eep.Version = bufEements2.Attribute("version").Value.ToString();
+                                        eep.Version = bufEements2.Attribute("version").Value;
                                     }
                                 }
                                 report.Eeprom = eep;
@@ -483,11 +476,11 @@ namespace CoefficientsCalculation
                                 {
                                     if (el.Attribute("type") != null)
                                     {
-                                        file.Type = el.Attribute("type").Value.ToString();
+                                        file.Type = el.Attribute("type").Value;
                                     }
                                     if (el.Attribute("path") != null)
                                     {
-                                        file.Path = el.Attribute("path").Value.ToString();
+                                        file.Path = el.Attribute("path").Value;
                                     }
 
                                     foreach (var p in el.Nodes())
@@ -497,11 +490,11 @@ namespace CoefficientsCalculation
                                             Point po = new Point();
                                             if (el2.Element("x") != null)
                                             {
-                                                po.X = el2.Element("x").Value.ToString();
+                                                po.X = el2.Element("x").Value;
                                             }
                                             if (el2.Element("y") != null)
                                             {
-                                                po.Y = el2.Element("y").Value.ToString();
+                                                po.Y = el2.Element("y").Value;
                                             }
                                             lis2.Add(po);
                                         }
@@ -522,13 +515,13 @@ namespace CoefficientsCalculation
                                 fileCounter++;
                                 if (el.HasAttributes & fileCounter == 2 & eepromInfo == true)
                                 {
-                                    file2.Type = el.Attribute("type").Value.ToString();
-                                    file2.Path = el.Attribute("path").Value.ToString();
+                                    file2.Type = el.Attribute("type").Value;
+                                    file2.Path = el.Attribute("path").Value;
                                 }
                                 if (el.HasAttributes & fileCounter == 1 & eepromInfo == false)
                                 {
-                                    file2.Type = el.Attribute("type").Value.ToString();
-                                    file2.Path = el.Attribute("path").Value.ToString();
+                                    file2.Type = el.Attribute("type").Value;
+                                    file2.Path = el.Attribute("path").Value;
                                 }
                             }
                             foreach (var el in doc2.Descendants("surface"))
@@ -536,31 +529,31 @@ namespace CoefficientsCalculation
                                 Surface sur = new Surface();
                                 if (el.Element("a0") != null)
                                 {
-                                    sur.A0 = el.Element("a0").Value.ToString();
+                                    sur.A0 = el.Element("a0").Value;
                                 }
                                 if (el.Element("a1") != null)
                                 {
-                                    sur.A1 = el.Element("a1").Value.ToString();
+                                    sur.A1 = el.Element("a1").Value;
                                 }
                                 if (el.Element("a2") != null)
                                 {
-                                    sur.A2 = el.Element("a2").Value.ToString();
+                                    sur.A2 = el.Element("a2").Value;
                                 }
                                 if (el.Element("a11") != null)
                                 {
-                                    sur.A11 = el.Element("a11").Value.ToString();
+                                    sur.A11 = el.Element("a11").Value;
                                 }
                                 if (el.Element("a22") != null)
                                 {
-                                    sur.A22 = el.Element("a22").Value.ToString();
+                                    sur.A22 = el.Element("a22").Value;
                                 }
                                 if (el.Element("a12") != null)
                                 {
-                                    sur.A12 = el.Element("a12").Value.ToString();
+                                    sur.A12 = el.Element("a12").Value;
                                 }
                                 if (el.Element("p") != null)
                                 {
-                                    sur.P = el.Element("p").Value.ToString();
+                                    sur.P = el.Element("p").Value;
                                 }
                                 surlis.Add(sur);
                             }
@@ -604,13 +597,13 @@ namespace CoefficientsCalculation
                                                 // surface file.
                                                 if (indexLis > 2)
                                                 {
-                                                    file.Type = el.Attribute("type").Value.ToString();
-                                                    file.Path = el.Attribute("path").Value.ToString();
+                                                    file.Type = el.Attribute("type").Value;
+                                                    file.Path = el.Attribute("path").Value;
                                                 }
                                                 if (indexLis == 2 & eepromInfo == false)
                                                 {
-                                                    file.Type = el.Attribute("type").Value.ToString();
-                                                    file.Path = el.Attribute("path").Value.ToString();
+                                                    file.Type = el.Attribute("type").Value;
+                                                    file.Path = el.Attribute("path").Value;
                                                 }
                                             }
                                             lp.Add(new List<Point>());
@@ -619,11 +612,11 @@ namespace CoefficientsCalculation
                                                 Point po = new Point();
                                                 if (el2.Element("x") != null)
                                                 {
-                                                    po.X = el2.Element("x").Value.ToString();
+                                                    po.X = el2.Element("x").Value;
                                                 }
                                                 if (el2.Element("y") != null)
                                                 {
-                                                    po.Y = el2.Element("y").Value.ToString();
+                                                    po.Y = el2.Element("y").Value;
                                                 }
                                                 // lp and lis4 grow in step, so i2 indexes the
                                                 // current file in both.

@@ -166,12 +166,10 @@ namespace CoefficientsCalculation
         /// </summary>
         public void addXMLFile()
         {
-            DataTable xmlComponentTable = new DataTable();
+            DataTable xmlComponentTable;
             List<string> surfaceIndexes = new List<string>();
             List<string> pathTarFile = new List<string>();
             List<DataTable> tarDataTables = new List<DataTable>();
-            // The table made above is dropped; TableXML supplies the one actually used.
-            xmlComponentTable = null;
             string xmlComponentType = "";
 
             //таблица Сечения измерений ---------------

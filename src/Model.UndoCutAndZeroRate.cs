@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static System.Convert;
-using static System.Math;
-using static System.IO.Directory;
-using static System.Drawing.Color;
-using static System.Globalization.CultureInfo;
 using System.IO;
 using System.Globalization;
 using System.Windows.Forms;
@@ -23,10 +18,9 @@ namespace CoefficientsCalculation
         {
             if (removeIntervals[numberFile].Count != 0)
             {
-                var returnRemote = new List<RemoveInterval>(); 
                 // Removals are kept on a stack, so each call restores only the most recent
                 // removal, and repeated calls undo removals in reverse order.
-                returnRemote = removeIntervals[numberFile].Pop();
+                var returnRemote = removeIntervals[numberFile].Pop();
                 // последние 2 оси добавляются, только если есть удаления
                 // это связано с тем, что функция CreateXml работает с одинаковой длиной списков осей
                 if (saveAxisLists[numberFile].Count != returnRemote.Count)

@@ -337,7 +337,6 @@ namespace CoefficientsCalculation
                 {
                     if (!saveMaxIn)
                     {
-                        double localMax1 = array1[i];
                         saveMaxIn = true;
                         countIncrease++;
                     }
@@ -509,17 +508,14 @@ namespace CoefficientsCalculation
                 allDensity.Add(P1[i] / saveAxisLists[numberFile][4]._value.ElementAt(i));
             }
             // вид списка: ось х - плотности, ось у - ТИК
-            List<List<double>> arrayAfterSort = new List<List<double>>();
-            arrayAfterSort = SortAlgorithm(allDensity, saveAxisLists[numberFile][8]._value, "density");
+            List<List<double>> arrayAfterSort = SortAlgorithm(allDensity, saveAxisLists[numberFile][8]._value, "density");
             // The tic list is normalized in place here, so sDensityZero is read from a copy made
             // before normalization.
             List<double> ticBeforeNormalization = new List<double>(arrayAfterSort[1]);
             indexAverageDensity = normalizationTicForDensity(arrayAfterSort.ElementAt(0), arrayAfterSort.ElementAt(1));
             sDensityZero = ticBeforeNormalization[indexAverageDensity];
 
-            DataTable info1Array = new DataTable();
-            info1Array = null;
-            info1Array = TableRoRo0();
+            DataTable info1Array = TableRoRo0();
             DataRow dr1 = null;
             for (int i = 0; i < arrayAfterSort.ElementAt(0).Count; i++)
             {
@@ -530,9 +526,7 @@ namespace CoefficientsCalculation
                 info1Array.Rows.Add(dr1);
             }
 
-            DataTable info2Array = new DataTable();
-            info2Array = null;
-            info2Array = TableRoTic();
+            DataTable info2Array = TableRoTic();
             DataRow dr = null;
             for (int i = 0; i < arrayAfterSort.ElementAt(0).Count; i++)
             {
@@ -604,7 +598,6 @@ namespace CoefficientsCalculation
             List<double> FlowRate = new List<double>();
             List<double> sPress = new List<double>();
             List<double> allRate = new List<double>();
-            List<List<double>> arrayAfterSort = new List<List<double>>();
             for (int i = 0; i < saveAxisLists[numberFile][2]._value.Count; i++)
             {
                 FlowRate.Add(FlowRateCoeff[0] + FlowRateCoeff[1] * saveAxisLists[numberFile][2]._value.ElementAt(i) + FlowRateCoeff[2] * saveAxisLists[numberFile][10]._value.ElementAt(i));
@@ -613,11 +606,9 @@ namespace CoefficientsCalculation
                 // yields infinity or NaN, which then enters the sort.
                 allRate.Add(Math.Abs((saveAxisLists[numberFile][8]._value.ElementAt(i) - sPress[i]) / (saveAxisLists[numberFile][4]._value.ElementAt(i) * FlowRate[i])));
             }
-            arrayAfterSort = SortAlgorithm(allRate, saveAxisLists[numberFile][8]._value, "rate");
+            List<List<double>> arrayAfterSort = SortAlgorithm(allRate, saveAxisLists[numberFile][8]._value, "rate");
 
-            DataTable info1Array = new DataTable();
-            info1Array = null;
-            info1Array = TableqQ();
+            DataTable info1Array = TableqQ();
             DataRow dr = null;
             for (int i = 0; i < arrayAfterSort.ElementAt(0).Count; i++)
             {

@@ -17,24 +17,19 @@ namespace CoefficientsCalculation
             // Timing is written to the console only and does not affect the parsed result.
             Stopwatch stopWatch = new Stopwatch();
             stopWatch.Start();
-            string fileNames = fileName;
-            ReadFile readFile = new ReadFile(fileNames);
+            ReadFile readFile = new ReadFile(fileName);
             try
             {
                 // Layout of .rpt: an Int32 step count at offset 0, then that many 80-byte step
                 // records, then the channel section.
-                int stepMassive = 0;
+                int stepMassive = BitConverter.ToInt32(readFile.byteArray, 0);
                 int startPoint = 0;
 
-                stepMassive = BitConverter.ToInt32(readFile.byteArray, 0);
                 if (stepMassive > 0)
                 {
                     int startPointStart = 13;
                     int startPointDate = 4;
                     int[] lenghtName = new int[stepMassive];
-                    // Overwritten in the loop for i = 0, so this only matters when the loop does
-                    // not run.
-                    lenghtName[0] = Convert.ToInt32(readFile.byteArray[12]);
                     for (int i = 0; i < stepMassive; i++)
                     {
                         Step step = new Step();
@@ -43,7 +38,7 @@ namespace CoefficientsCalculation
                         // byte at 172 and the name at 173.
                         startPointStart = 13 + (80 * i);
                         startPointDate = 4 + (80 * i);
-                        lenghtName[i] = Convert.ToInt32(readFile.byteArray[12 + i * 80]);                        
+                        lenghtName[i] = readFile.byteArray[12 + i * 80];                        
                         // Every step stores the total step count from offset 0, not its own index.
                         step.sumStep = BitConverter.ToInt32(readFile.byteArray, 0);
                         step.dateTimeStep = BitConverter.ToDouble(readFile.byteArray, startPointDate);
@@ -72,8 +67,7 @@ namespace CoefficientsCalculation
 
                 // The channel count is an Int32 at startPoint + 16. Each channel record that
                 // follows is 320 bytes long.
-                int sumAxisTest = 0;
-                sumAxisTest = Convert.ToInt32(BitConverter.ToInt32(readFile.byteArray, startPoint + 16));                                
+                int sumAxisTest = BitConverter.ToInt32(readFile.byteArray, startPoint + 16);                                
                 int[] lenghtName1 = new int[sumAxisTest];
                 int[] lenghtName2 = new int[sumAxisTest];
                 int[] sumPoints = new int[sumAxisTest];
@@ -95,12 +89,12 @@ namespace CoefficientsCalculation
                     // In record q the name-length byte is at startPoint + 20 + 320*q and the name
                     // follows at +21. For startPoint = 84 and q = 1 the name length is at 424.
                     startPointInt = startPoint + 21 + q * 320;
-                    lenghtName1[q] = Convert.ToInt32(readFile.byteArray[startPoint + 20 + q * 320]);
+                    lenghtName1[q] = readFile.byteArray[startPoint + 20 + q * 320];
 
                     // The unit-of-measure length byte is 256 bytes after the name length, and the
                     // unit text follows it.
                     startPointBy = startPoint + 277 + q * 320;
-                    lenghtName2[q] = Convert.ToInt32(readFile.byteArray[startPoint + 276 + q * 320]);
+                    lenghtName2[q] = readFile.byteArray[startPoint + 276 + q * 320];
 
                     // Fixed fields at the tail of record q: colour Int32, min double, max double,
                     // point count Int32 and pointer Int32. Each offset is measured from startPoint
@@ -241,7 +235,7 @@ namespace CoefficientsCalculation
                     listOfDouble.Add(new List<double>());
                     int c;
                     for (c = startScaleMassive; c < endScaleMassive; c++) {
-                        listOfDouble[t].Add(Convert.ToDouble(axisList[t + sumOfReadAxis]._value[c]));
+                        listOfDouble[t].Add(axisList[t + sumOfReadAxis]._value[c]);
                     }
                 }
                 int k;
@@ -301,17 +295,16 @@ namespace CoefficientsCalculation
         {
             Stopwatch stopWatch = new Stopwatch();
             stopWatch.Start();
-            string fileNames = fileName;
 
             try
             {
-                System.IO.FileStream fileStreamRpt2 = new System.IO.FileStream(fileNames, FileMode.Open, FileAccess.Read);
+                System.IO.FileStream fileStreamRpt2 = new System.IO.FileStream(fileName, FileMode.Open, FileAccess.Read);
                 // Layout of .rpt2: a name-length byte at 0 and the name at 1, a statement-length
                 // byte at 36 and the text at 37. An OLE start date follows at 292 and the
                 // channel-count byte at 300.
                 BinaryReader binaryReaderRpt2 = new BinaryReader(fileStreamRpt2, System.Text.Encoding.GetEncoding("windows-1251"));
                 byte[] bytearray = new byte[fileStreamRpt2.Length];
-                int numBytesToRead = ((int)fileStreamRpt2.Length);
+                int numBytesToRead = (int)fileStreamRpt2.Length;
                 int numBytesRead = 0;
                 // Read can return fewer bytes than asked for, so the loop continues until the
                 // buffer is full or the stream ends.
@@ -328,18 +321,18 @@ namespace CoefficientsCalculation
                 fileStreamRpt2.Close();
 
                 string filename;
-                int byteFilename = Convert.ToInt32(bytearray[0]);
+                int byteFilename = bytearray[0];
                 filename = System.Text.Encoding.GetEncoding("windows-1251").GetString(bytearray, 1, byteFilename);
                 Console.WriteLine(filename);
 
-                int bytePath = Convert.ToInt32(bytearray[16]);
+                int bytePath = bytearray[16];
 
                 string path;
                 path = System.Text.Encoding.GetEncoding("windows-1251").GetString(bytearray, 17, bytePath);
                 Console.WriteLine(path);
 
                 string statement;
-                int byteStatement = Convert.ToInt32(bytearray[36]);
+                int byteStatement = bytearray[36];
                 statement = System.Text.Encoding.GetEncoding("windows-1251").GetString(bytearray, 37, byteStatement);
                 Console.WriteLine(statement);
 
@@ -350,13 +343,13 @@ namespace CoefficientsCalculation
 
                 // Being a single byte, the channel count is limited to 0–255.
                 byte sumAxis = bytearray[300];
-                Console.WriteLine((int)sumAxis);
+                Console.WriteLine(sumAxis);
 
-                string[] nameOfAxis = new string[(int)sumAxis];
-                uint[] colorOfAxis = new uint[(int)sumAxis];
-                int[] lenghtOfAxis = new int[(int)sumAxis];
-                int[] endPointaxis = new int[(int)sumAxis];
-                int[] startPointaxis = new int[(int)sumAxis];
+                string[] nameOfAxis = new string[sumAxis];
+                uint[] colorOfAxis = new uint[sumAxis];
+                int[] lenghtOfAxis = new int[sumAxis];
+                int[] endPointaxis = new int[sumAxis];
+                int[] startPointaxis = new int[sumAxis];
                 int i;
                 for (i = 0; i < sumAxis; i++)
                 {
@@ -365,7 +358,7 @@ namespace CoefficientsCalculation
                     // and the colour at 435.
                     endPointaxis[i] = 366 + i * 69;
                     startPointaxis[i] = 302 + i * 69;
-                    lenghtOfAxis[i] = Convert.ToInt32(bytearray[301 + i * 69]);
+                    lenghtOfAxis[i] = bytearray[301 + i * 69];
                     nameOfAxis[i] = System.Text.Encoding.GetEncoding("windows-1251").GetString(bytearray, startPointaxis[i], lenghtOfAxis[i]);
                     colorOfAxis[i] = BitConverter.ToUInt32(bytearray, endPointaxis[i]);
                     Console.WriteLine(nameOfAxis[i]);
@@ -477,7 +470,7 @@ namespace CoefficientsCalculation
                     listOfDouble.Add(new List<double>());
                     int l;
                     for (l = startScaleMassive; l < endScaleMassive; l++) {
-                        listOfDouble[q].Add(Convert.ToDouble(axisList[q]._value[l]));
+                        listOfDouble[q].Add(axisList[q]._value[l]);
                     }
                 }
                 int k;
@@ -500,7 +493,7 @@ namespace CoefficientsCalculation
                     int t;
                     for (t = startScaleMassive; t < endScaleMassive; t++)
                     {
-                        axisMassive.Add((double)t);
+                        axisMassive.Add(t);
                         valueMassive.Add(listOfDouble[w][t]);
                     }
                     filterOfMassives = true;

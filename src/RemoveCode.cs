@@ -1,5 +1,4 @@
 using ZedGraph;
-using System.Windows;
 
 namespace CoefficientsCalculation
 {
