@@ -258,13 +258,12 @@ namespace CoefficientsCalculation
             {
 
                 pathXmlFileWrite = pathXmlFile;
-                string sn_string;
-                DataTable T = new DataTable();
+                string pValue;
+                DataTable coefficientTable;
                 List<String> eeprom = new List<String>();
                 List<String> xmlList_p = new List<String>();
                 char[] charsToTrim = { '\n', ' ' };
                 string eepromString = "";
-                T = null;
 
                 try
                 {
@@ -273,7 +272,7 @@ namespace CoefficientsCalculation
                     readFile.Close();
                     XDocument doc = XDocument.Parse(docString);
                    
-                    T = TableXML();
+                    coefficientTable = TableXML();
                     DataRow row = null;
                     List<string> xmlListPath = new List<string>();
                    
@@ -337,14 +336,14 @@ namespace CoefficientsCalculation
                     // in the row.
                     foreach (var bufEements in doc.Descendants("surface"))
                     {
-                        row = T.NewRow();
+                        row = coefficientTable.NewRow();
                         if (bufEements.Element("p") != null)
                         {
-                            sn_string = bufEements.Element("p").Value.Trim(charsToTrim);
+                            pValue = bufEements.Element("p").Value.Trim(charsToTrim);
                             // Keeps only the first character of the trimmed p value, so "p" plus
                             // that character labels the surface. An empty p value makes Remove
                             // throw.
-                            xmlList_p.Add("p" + sn_string.Remove(1));
+                            xmlList_p.Add("p" + pValue.Remove(1));
 
                         }
                         if (bufEements.Element("a0") != null)
@@ -373,7 +372,7 @@ namespace CoefficientsCalculation
                         {
                             row["a12"] = double.Parse(bufEements.Element("a12").Value);
                         }
-                        T.Rows.Add(row);
+                        coefficientTable.Rows.Add(row);
                     }
 
                     StreamReader readFile2 = File.OpenText(pathXmlFile);
@@ -382,7 +381,7 @@ namespace CoefficientsCalculation
                     XDocument doc2 = XDocument.Parse(docString2);
 
                     DataSet ds;
-                    List<DataTable> dss = new List<DataTable>();
+                    List<DataTable> tarTables = new List<DataTable>();
                     int index = 0;
 
                     foreach (var bufEements2 in doc2.Root.Elements())
@@ -402,14 +401,14 @@ namespace CoefficientsCalculation
                                     // Tables[1] is the inner table, so each non-empty tar element
                                     // needs at least two nesting levels.
                                     ds.ReadXml(reader);
-                                    dss.Add(ds.Tables[1]);
+                                    tarTables.Add(ds.Tables[1]);
                                 }
                             }
                             else
                             {
                                 // An empty tar element removes its path from the list. index
                                 // counts only the tables kept, so it is the path's place after
-                                // earlier removals. This keeps xmlListPath aligned with dss,
+                                // earlier removals. This keeps xmlListPath aligned with tarTables,
                                 // assuming paths and tar elements appear in the same order.
                                 xmlListPath.RemoveAt(index);
                             }
@@ -418,17 +417,17 @@ namespace CoefficientsCalculation
                                                                                   
                     // The view is notified before report is built, so subscribers get the table
                     // even if the report part below fails.
-                    getXmlEvent.Invoke(this, new ModelEventReadXml(T, xmlListPath, dss, eepromString, xmlList_p));
-                    List<_File> lis = new List<_File>();
-                    List<Point> lis2 = new List<Point>();
-                    List<_File> lis3 = new List<_File>();
-                    List<_File> lis4 = new List<_File>();
-                    List<List<Point>> lp = new List<List<Point>>();
-                    Eeprom eep = new Eeprom();
-                    List<Surface> surlis = new List<Surface>();
+                    getXmlEvent.Invoke(this, new ModelEventReadXml(coefficientTable, xmlListPath, tarTables, eepromString, xmlList_p));
+                    List<_File> firstFileList = new List<_File>();
+                    List<Point> firstFilePoints = new List<Point>();
+                    List<_File> surfaceFileList = new List<_File>();
+                    List<_File> otherFiles = new List<_File>();
+                    List<List<Point>> otherFilePoints = new List<List<Point>>();
+                    Eeprom reportEeprom = new Eeprom();
+                    List<Surface> surfaces = new List<Surface>();
                     declaration = "";
-                    bool flag2 = false, eepromInfo = false;
-                    int i2 = 0;
+                    bool firstPassDone = false, eepromInfo = false;
+                    int otherFileIndex = 0;
                     
                     bool flagFiles = false, flagDensityFile = false;
                     // The first pass builds the header, the first data file and the surface file.
@@ -436,7 +435,7 @@ namespace CoefficientsCalculation
                     // root element is visited.
                     foreach (var bufEements2 in doc2.Root.Elements())
                     {
-                        if (flag2 == false)
+                        if (firstPassDone == false)
                         {
                             if (doc2.Declaration != null && doc2.Declaration.Encoding != null)
                             {
@@ -461,14 +460,14 @@ namespace CoefficientsCalculation
                                 {
                                     if (bufEements2.Attribute("datetime") != null)
                                     {
-                                        eep.Datetime = bufEements2.Attribute("datetime").Value;
+                                        reportEeprom.Datetime = bufEements2.Attribute("datetime").Value;
                                     }
                                     if (bufEements2.Attribute("version") != null)
                                     {
-                                        eep.Version = bufEements2.Attribute("version").Value;
+                                        reportEeprom.Version = bufEements2.Attribute("version").Value;
                                     }
                                 }
-                                report.Eeprom = eep;
+                                report.Eeprom = reportEeprom;
                                 _File file = new _File();
                                 // Only the first file element is taken (break below). Its points
                                 // come from every point descendant of that element.
@@ -496,13 +495,13 @@ namespace CoefficientsCalculation
                                             {
                                                 po.Y = el2.Element("y").Value;
                                             }
-                                            lis2.Add(po);
+                                            firstFilePoints.Add(po);
                                         }
-                                        file.Point = lis2;
+                                        file.Point = firstFilePoints;
                                         break;
                                     }
-                                    lis.Add(file);
-                                    report.File = lis;
+                                    firstFileList.Add(file);
+                                    report.File = firstFileList;
                                     break;
                                 }
                             }
@@ -555,21 +554,21 @@ namespace CoefficientsCalculation
                                 {
                                     sur.P = el.Element("p").Value;
                                 }
-                                surlis.Add(sur);
+                                surfaces.Add(sur);
                             }
-                            file2.Surface = surlis;
-                            lis3.Add(file2);
+                            file2.Surface = surfaces;
+                            surfaceFileList.Add(file2);
                             // With a serial, the surface file is appended after the first data
                             // file. Without one, it replaces the list.
                             if(eepromInfo == true)
                             {
-                                report.File.Add(lis3[0]);
+                                report.File.Add(surfaceFileList[0]);
                             }
                             else
                             {
-                                report.File = lis3;
+                                report.File = surfaceFileList;
                             }
-                            flag2 = true;
+                            firstPassDone = true;
                         }
                         else
                         {
@@ -606,7 +605,7 @@ namespace CoefficientsCalculation
                                                     file.Path = el.Attribute("path").Value;
                                                 }
                                             }
-                                            lp.Add(new List<Point>());
+                                            otherFilePoints.Add(new List<Point>());
                                             foreach (var el2 in p.Parent.Descendants("point"))
                                             {
                                                 Point po = new Point();
@@ -618,23 +617,23 @@ namespace CoefficientsCalculation
                                                 {
                                                     po.Y = el2.Element("y").Value;
                                                 }
-                                                // lp and lis4 grow in step, so i2 indexes the
-                                                // current file in both.
-                                                lp[i2].Add(po);
+                                                // otherFilePoints and otherFiles grow in step, so
+                                                // otherFileIndex indexes the current file in both.
+                                                otherFilePoints[otherFileIndex].Add(po);
                                             }
                                             if (indexLis > 2)
                                             {
-                                                file.Point = lp[i2];
-                                                lis4.Add(file);
-                                                report.File.Add(lis4[i2]);
-                                                i2++;
+                                                file.Point = otherFilePoints[otherFileIndex];
+                                                otherFiles.Add(file);
+                                                report.File.Add(otherFiles[otherFileIndex]);
+                                                otherFileIndex++;
                                             }
                                             if (indexLis == 2 & eepromInfo == false)
                                             {
-                                                file.Point = lp[i2];
-                                                lis4.Add(file);
-                                                report.File.Add(lis4[i2]);
-                                                i2++;
+                                                file.Point = otherFilePoints[otherFileIndex];
+                                                otherFiles.Add(file);
+                                                report.File.Add(otherFiles[otherFileIndex]);
+                                                otherFileIndex++;
                                             }
                                             
                                         }
