@@ -68,25 +68,25 @@ namespace CoefficientsCalculation
                     SurfaceFour[1] = double.Parse(report.File.ElementAt(surfaceIndex).Surface[3].A1);
                     SurfaceFour[2] = double.Parse(report.File.ElementAt(surfaceIndex).Surface[3].A2);
 
-                    List<PointPairList> ppl = new List<PointPairList>();
-                    List<PointPairList> ppl2 = new List<PointPairList>();
+                    List<PointPairList> densityCurves = new List<PointPairList>();
+                    List<PointPairList> rateCurves = new List<PointPairList>();
                     List<double> maxList = new List<double>();
                     List<double> minList = new List<double>();
                     List<double> maxList2 = new List<double>();
                     List<double> minList2 = new List<double>();
-                    List<List<double>> Tab;                    
-                    List<double> dennsityx = new List<double>();
+                    List<List<double>> densityTab;                    
+                    List<double> densityx = new List<double>();
                     List<double> density_y = new List<double>();
                     //ОТ ПЛОТНОСТИ                           
                     double Density_0 = 0;
-                    int sek = 0, sek_tar = 0;
-                    sek_tar = report.File.FindIndex(element => element.Path == "\\external\\density.tar");
-                    foreach (var item in report.File.ElementAt(sek_tar).Point)
+                    int densitySegment = 0;
+                    int tarIndex = report.File.FindIndex(element => element.Path == "\\external\\density.tar");
+                    foreach (var item in report.File.ElementAt(tarIndex).Point)
                     {
-                        dennsityx.Add(double.Parse(item.X));
+                        densityx.Add(double.Parse(item.X));
                         density_y.Add(double.Parse(item.Y));
                     }
-                    Tab = sortTarTables(dennsityx, density_y);
+                    densityTab = sortTarTables(densityx, density_y);
                     for (int i = 0; i < saveAxisLists.Count; i++)
                     {
                         saveAxisLists[i].Add(new Axis());
@@ -103,15 +103,15 @@ namespace CoefficientsCalculation
                                     SurfaceTwo[0] * saveAxisLists[i][3]._value[j] + SurfaceTwo[1] * saveAxisLists[i][3]._value[j] * saveAxisLists[i][3]._value[j]) /
                                     saveAxisLists[i][4]._value[j];
                             //ПОЛУЧЕННАЯ ПЛОТНОСТЬ В ТАРИРОВОЧНЫЙ
-                            if (Density_0 < dennsityx[0])
-                                sek = 1;
-                            else if (Density_0 >= dennsityx[dennsityx.Count - 1])
-                                sek = dennsityx.Count - 1;
+                            if (Density_0 < densityx[0])
+                                densitySegment = 1;
+                            else if (Density_0 >= densityx[densityx.Count - 1])
+                                densitySegment = densityx.Count - 1;
                             else
-                                sek = dennsityx.FindIndex(el => Density_0 < el);
+                                densitySegment = densityx.FindIndex(el => Density_0 < el);
                             // This inverts the segment line to turn the computed value into the
                             // table's y; a flat segment gives its stored y.
-                            saveAxisLists[i][lastCount]._value.Add(Tab[sek - 1][0] == 0 ? density_y[sek - 1] : (Density_0 - Tab[sek - 1][1]) / Tab[sek - 1][0]);
+                            saveAxisLists[i][lastCount]._value.Add(densityTab[densitySegment - 1][0] == 0 ? density_y[densitySegment - 1] : (Density_0 - densityTab[densitySegment - 1][1]) / densityTab[densitySegment - 1][0]);
                             // Each derived point takes its timestamp from axis 2, so every input
                             // axis must hold at least as many samples as axis 0.
                             saveAxisLists[i][lastCount].datetime.Add(saveAxisLists[i][2].datetime[j]);
@@ -150,7 +150,7 @@ namespace CoefficientsCalculation
                         {
                             saveAxisLists[i][lastCount].startMaxValue = saveAxisLists[i][lastCount].startMinValue + 1;
                         }
-                        ppl.Add(saveAxisLists[i][lastCount].filtredArrlist);
+                        densityCurves.Add(saveAxisLists[i][lastCount].filtredArrlist);
                         maxList.Add(saveAxisLists[i][lastCount].maxOfAxis);
                         minList.Add(saveAxisLists[i][lastCount].minOfAxis);                        
                     }
@@ -166,21 +166,20 @@ namespace CoefficientsCalculation
                     List<double> press_y = new List<double>();
                     //ОТ РАСХОДА
                     //ТАРИРОВОЧНЫЙ ФАЙЛ ГРР
-                    sek_tar = 0;
-                    int tic = 0;
+                    int segment = 0;
 
                     // The pressure table may sit under either path; FindIndex takes whichever
                     // appears first.
-                    sek_tar = report.File.FindIndex(element => element.Path == "\\internal\\pressure.tar" || element.Path == "\\external\\pressure.tar");
-                    foreach (var item in report.File.ElementAt(sek_tar).Point)
+                    tarIndex = report.File.FindIndex(element => element.Path == "\\internal\\pressure.tar" || element.Path == "\\external\\pressure.tar");
+                    foreach (var item in report.File.ElementAt(tarIndex).Point)
                     {
                         pressx.Add(double.Parse(item.X));
                         press_y.Add(double.Parse(item.Y));
                     }
                     press = sortTarTables(pressx, press_y);
 
-                    sek_tar = report.File.FindIndex(element => element.Path == "\\external\\rotate.tar");
-                    foreach (var item in report.File.ElementAt(sek_tar).Point)
+                    tarIndex = report.File.FindIndex(element => element.Path == "\\external\\rotate.tar");
+                    foreach (var item in report.File.ElementAt(tarIndex).Point)
                     {
                         rotx.Add(double.Parse(item.X));
                         roty.Add(double.Parse(item.Y));
@@ -195,16 +194,16 @@ namespace CoefficientsCalculation
                     }
                     rotTab = sortTarTables(rotx, roty);
 
-                    sek_tar = report.File.FindIndex(element => element.Path == "\\external\\rgr.tar");
-                    foreach (var item in report.File.ElementAt(sek_tar).Point)
+                    tarIndex = report.File.FindIndex(element => element.Path == "\\external\\rgr.tar");
+                    foreach (var item in report.File.ElementAt(tarIndex).Point)
                     {
                         rgrx.Add(double.Parse(item.X));
                         rgry.Add(double.Parse(item.Y));
                     }
                     rgrTab = sortTarTables(rgrx, rgry);
 
-                    sek_tar = report.File.FindIndex(element => element.Path == "\\external\\coriol.tar");
-                    foreach (var item in report.File.ElementAt(sek_tar).Point)
+                    tarIndex = report.File.FindIndex(element => element.Path == "\\external\\coriol.tar");
+                    foreach (var item in report.File.ElementAt(tarIndex).Point)
                     {
                         coriolx.Add(double.Parse(item.X));
                         coriol_y.Add(double.Parse(item.Y));
@@ -221,53 +220,53 @@ namespace CoefficientsCalculation
                         for (int j = 0; j < saveAxisLists[numberOfFiltered][0]._value.Count; j++)
                         {
                             if (saveAxisLists[numberOfFiltered][12]._value[j] < pressx[0])
-                                tic = 1;
+                                segment = 1;
                             else if (saveAxisLists[numberOfFiltered][12]._value[j] >= pressx[pressx.Count - 1])
-                                tic = pressx.Count - 1;
+                                segment = pressx.Count - 1;
                             else
-                                tic = pressx.FindIndex(el => saveAxisLists[numberOfFiltered][12]._value[j] < el);
+                                segment = pressx.FindIndex(el => saveAxisLists[numberOfFiltered][12]._value[j] < el);
                             // A zero slope marks a flat segment, so its stored y is used rather
                             // than dividing by zero.
-                            if (press[tic - 1][0] == 0)
-                                the_press_tic = press_y[tic - 1];
+                            if (press[segment - 1][0] == 0)
+                                the_press_tic = press_y[segment - 1];
                             else
-                                the_press_tic = (saveAxisLists[numberOfFiltered][12]._value[j] - press[tic - 1][1]) / press[tic - 1][0];                            
+                                the_press_tic = (saveAxisLists[numberOfFiltered][12]._value[j] - press[segment - 1][1]) / press[segment - 1][0];                            
                             if (saveAxisLists[numberOfFiltered][16]._value[j] < rgrx[0])
-                                tic = 1;
+                                segment = 1;
                             else if (saveAxisLists[numberOfFiltered][16]._value[j] >= rgrx[rgrx.Count - 1])
-                                tic = rgrx.Count - 1;
+                                segment = rgrx.Count - 1;
                             else
-                                tic = rgrx.FindIndex(el => saveAxisLists[numberOfFiltered][16]._value[j] < el);
-                            if (rgrTab[tic - 1][0] == 0)
-                                the_rgr = rgry[tic - 1];
+                                segment = rgrx.FindIndex(el => saveAxisLists[numberOfFiltered][16]._value[j] < el);
+                            if (rgrTab[segment - 1][0] == 0)
+                                the_rgr = rgry[segment - 1];
                             else
-                                the_rgr = (saveAxisLists[numberOfFiltered][16]._value[j] - rgrTab[tic - 1][1]) / rgrTab[tic - 1][0];
+                                the_rgr = (saveAxisLists[numberOfFiltered][16]._value[j] - rgrTab[segment - 1][1]) / rgrTab[segment - 1][0];
                             // The pressure value from the first table is passed on through the
                             // rotate table before it enters the rate formula.
                             if (the_press_tic < rotx[0])
-                                tic = 1;
+                                segment = 1;
                             else if (the_press_tic >= rotx[rotx.Count - 1])
-                                tic = rotx.Count - 1;
+                                segment = rotx.Count - 1;
                             else
-                                tic = rotx.FindIndex(el => the_press_tic < el);
-                            if (rotTab[tic - 1][0] == 0)
-                                the_press = roty[tic - 1];
+                                segment = rotx.FindIndex(el => the_press_tic < el);
+                            if (rotTab[segment - 1][0] == 0)
+                                the_press = roty[segment - 1];
                             else
-                                the_press = (the_press_tic - rotTab[tic - 1][1]) / rotTab[tic - 1][0];
+                                the_press = (the_press_tic - rotTab[segment - 1][1]) / rotTab[segment - 1][0];
                             // Axis 8 minus the offset (per-list constant, axes 2 and 10, rgr and
                             // pressure corrections) is divided by axis 4 times a linear term in
                             // axes 2 and 10.
                             Rate_0 = (saveAxisLists[numberOfFiltered][8]._value[j] - (newA03[numberOfFiltered] + SurfaceThree[1] * saveAxisLists[numberOfFiltered][2]._value[j] + SurfaceThree[2] * saveAxisLists[numberOfFiltered][10]._value[j] + the_rgr + the_press)) / (saveAxisLists[numberOfFiltered][4]._value[j]
                                 * (SurfaceFour[0] + SurfaceFour[1] * saveAxisLists[numberOfFiltered][2]._value[j] + SurfaceFour[2] * saveAxisLists[numberOfFiltered][10]._value[j]));
                             if (Rate_0 < coriolx[0])
-                                tic = 1;
+                                segment = 1;
                             else if (Rate_0 >= coriolx[coriolx.Count - 1])
-                                tic = coriolx.Count - 1;
+                                segment = coriolx.Count - 1;
                             else
-                                tic = coriolx.FindIndex(el => Rate_0 < el);
+                                segment = coriolx.FindIndex(el => Rate_0 < el);
                             // The coriol conversion stores the magnitude only, so the sign of the
                             // rate is dropped; a flat segment gives its stored y.
-                            saveAxisLists[numberOfFiltered][lastCount]._value.Add(Math.Abs(coriolTab[tic - 1][0] == 0 ? coriol_y[tic - 1] : (Rate_0 - coriolTab[tic - 1][1]) / coriolTab[tic - 1][0]));
+                            saveAxisLists[numberOfFiltered][lastCount]._value.Add(Math.Abs(coriolTab[segment - 1][0] == 0 ? coriol_y[segment - 1] : (Rate_0 - coriolTab[segment - 1][1]) / coriolTab[segment - 1][0]));
                             saveAxisLists[numberOfFiltered][lastCount].datetime.Add(saveAxisLists[numberOfFiltered][2].datetime[j]);
                         }
                         int borderNumber2 = 0;
@@ -295,7 +294,7 @@ namespace CoefficientsCalculation
                         {
                             saveAxisLists[numberOfFiltered][lastCount].startMaxValue = saveAxisLists[numberOfFiltered][lastCount].startMinValue + 1;
                         }
-                        ppl2.Add(saveAxisLists[numberOfFiltered][lastCount].filtredArrlist);
+                        rateCurves.Add(saveAxisLists[numberOfFiltered][lastCount].filtredArrlist);
                         maxList2.Add(saveAxisLists[numberOfFiltered][lastCount].maxOfAxis);
                         minList2.Add(saveAxisLists[numberOfFiltered][lastCount].minOfAxis);
                     }
@@ -315,33 +314,33 @@ namespace CoefficientsCalculation
                     // These zero placeholders hold the density and rate scale slots. maxListF,
                     // minListF and colorsList must grow in step with the axis count, because the
                     // copy below indexes them by axis position.
-                    maxListF.Add(0);// Шкала плотности закончена
-                    maxListF.Add(0); // Шкала расхода закончена
+                    maxListF.Add(0);
+                    maxListF.Add(0);
                     minListF.Add(0);
                     minListF.Add(0);
-                    colorsList.Add(colorDensity); // Цвет плотности закончен
-                    colorsList.Add(colorRate); // Цвет расхода закончен
+                    colorsList.Add(colorDensity);
+                    colorsList.Add(colorRate);
                     // This sets only the local parameter value passed in the event, marking the
                     // results as a recalculation.
                     reCalcCheck = true;
                     reCalcGraphCheck = true;
                     List<double> maxListForMethod = new List<double>();
                     List<double> minListForMethod = new List<double>();
-                    List<bool> canVis2 = new List<bool>();
+                    List<bool> visibleForMethod = new List<bool>();
                     // The lists copied for the event cover every axis of the first list, including
                     // the two just added.
                     for (int maxforindex = 0; maxforindex < saveAxisLists[0].Count; maxforindex++)
                     {
                         maxListForMethod.Add(maxListF.ElementAt(maxforindex));
                         minListForMethod.Add(minListF.ElementAt(maxforindex));
-                        canVis2.Add(saveAxisLists[0][0].visibleOfAxis.ElementAt(maxforindex));
+                        visibleForMethod.Add(saveAxisLists[0][0].visibleOfAxis.ElementAt(maxforindex));
                     }
                     // The second-to-last axis is density and the last is rate. The name and colour
                     // arguments depend on that order of appending.
-                    reCalculateEvent(this, new ModelEventReCalculate(ppl, ppl2,
+                    reCalculateEvent(this, new ModelEventReCalculate(densityCurves, rateCurves,
                         saveAxisLists[0][saveAxisLists[0].Count - 2].name, saveAxisLists[0][saveAxisLists[0].Count - 2].nameOfColor,
                         saveAxisLists[0][saveAxisLists[0].Count - 1].name, saveAxisLists[0][saveAxisLists[0].Count - 1].nameOfColor,
-                        maxList, minList, maxList2, minList2, canVis2, reCalcCheck, maxListForMethod, minListForMethod));                    
+                        maxList, minList, maxList2, minList2, visibleForMethod, reCalcCheck, maxListForMethod, minListForMethod));                    
                 }
                 else
                 {
