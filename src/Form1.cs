@@ -430,7 +430,7 @@ namespace CoefficientsCalculation
                     file.pane.YAxisList.RemoveAt(density);
                 }
                 addCurve(file, e.newName1, e.newfiltredArr1[i], e.newColor1, e.newMin1[i], e.newMax1[i], e.newVisible1[density]);
-                addCurve(file, e.newNameError1, e.newFiltresArrError1[i], e.newColorError1, e.newMinError1[i], e.newMaxError1[i], e.newVisible1[density + 1]);
+                addCurve(file, e.newNameError1, e.newFiltredArrError1[i], e.newColorError1, e.newMinError1[i], e.newMaxError1[i], e.newVisible1[density + 1]);
             }
             fillingChecks = true;
             if (listChannels.Items.Count == density)

@@ -9,8 +9,8 @@ namespace CoefficientsCalculation
     public interface IController { 
         void getTextFile(bool fileOpen);
         void saveTextFile(string RPTFile, string XMLFile);
-        void getFile(string openfilePath, string openFileName, int rptType);
-        void axisIsVisible(int numberAxis, bool visibleAxi);   
+        void getFile(string openFilePath, string openFileName, int rptType);
+        void axisIsVisible(int numberAxis, bool visibleAxis);   
         void showAll();         
         void deleteAll();    
         void axisColor(int numberAxis, int colorNumber);   

@@ -11,7 +11,7 @@ namespace CoefficientsCalculation
     public delegate void ModelHandlerZoom<IModel>(IModel sender, ModelEventZoom e); //для МАСШТАБИРОВАНИЯ графиков    
     public delegate void ModelHandlerAprox_6<IModel>(IModel sender, ModelEventAprox_6 e);
     public delegate void ModelHandlerAprox_3<IModel>(IModel sender, ModelEventAprox_3 e);
-    public delegate void ModelHandlerCut<IModel>(IModel sendet, ModelEventCut e);
+    public delegate void ModelHandlerCut<IModel>(IModel sender, ModelEventCut e);
     public delegate void ModelHandlerErrorCount<IModel>(IModel sender, ModelEventErrorCount e);
     public delegate void ModelHandlerDeleteFile<IModel>(IModel sender, ModelEventDeleteFile e);
     public delegate void ModelHandlerReCalculate<IModel>(IModel sender, ModelEventReCalculate e);

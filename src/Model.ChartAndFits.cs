@@ -597,7 +597,7 @@ namespace CoefficientsCalculation
             // Samples from every file whose flag is true are concatenated, so the fit covers all
             // selected files together.
             ApproxList approxForCalculed = new ApproxList();
-            num36 = 6;
+            countOfCoefficients = 6;
 
             for (int j = 0; j < visibleOfGraph.Count; j++)
             {
@@ -613,7 +613,7 @@ namespace CoefficientsCalculation
             // The target channel 4 is fitted by the surface A0 + A1·t1 + A2·t2 + A3·t1² + A4·t2² +
             // A5·t1·t2, where t1 and t2 are channels 2 and 10.
             A6 = ApproxCoef_6(approxForCalculed.approxTemp1, approxForCalculed.approxTemp2, approxForCalculed.approxFreq, sizeOfAxis);
-            aproxEvent_6.Invoke(this, new ModelEventAprox_6(A6, num36));
+            aproxEvent_6.Invoke(this, new ModelEventAprox_6(A6, countOfCoefficients));
             newPoint.Clear();
             // newPoint holds the fitted value for each concatenated sample, in the same order as
             // the input.
@@ -633,7 +633,7 @@ namespace CoefficientsCalculation
         public void aproximationAxis_3(List<bool> visibleOfGraph)
         {
             ApproxList approxForCalculed = new ApproxList();
-            num36 = 3;
+            countOfCoefficients = 3;
             for (int j = 0; j < visibleOfGraph.Count; j++)
             {
                 if (visibleOfGraph.ElementAt(j) == true)
@@ -647,7 +647,7 @@ namespace CoefficientsCalculation
             int sizeOfAxis = approxForCalculed.approxTemp1.Count;
             // The linear form A0 + A1·t1 + A2·t2 is fitted against channel 8 instead of channel 4.
             A3 = ApproxCoef_3(approxForCalculed.approxTemp1, approxForCalculed.approxTemp2, approxForCalculed.approxTic, sizeOfAxis);
-            aproxEvent_3.Invoke(this, new ModelEventAprox_3(A3, num36));
+            aproxEvent_3.Invoke(this, new ModelEventAprox_3(A3, countOfCoefficients));
             newPoint.Clear();
             for (int k = approxForCalculed.approxTemp1.Count, j = 0; j < k; j++)
             {

@@ -24,7 +24,7 @@ namespace CoefficientsCalculation
         void aproximationAxis_3(List<bool> visibleOfGraph);    
         void cutAxisNow(double left, double right, int selectedIndex);    
         void deleteFile(int numFile);
-        void ReadXml(string openxXmlPath);
+        void ReadXml(string openXmlPath);
         void WriteXml(string _pathSaveFile);
         void ChangeXml1(int _row, int _column, string _newValue);
         void ChangeXml2(int _row, int _column, string _newValue, int numTable);
@@ -119,7 +119,7 @@ namespace CoefficientsCalculation
         private bool filterOfMassives, zoomFilter, doubleClickCheck;
         private int numOfFilter; //шаг прореживания
         private bool reCalcGraphCheck; //добавлены ли оси плотности и расхода
-        private int num36; //число коэффициентов аппроксимации (6 или 3)
+        private int countOfCoefficients; //число коэффициентов аппроксимации (6 или 3)
         private int indexAveragePressure, indexAverageDensity;
         private double sPressureZero, sDensityZero;
 
@@ -449,7 +449,7 @@ namespace CoefficientsCalculation
                 }
                 // Indexes are shifted down by one because density.cor occupies position 0 of
                 // report.File while the view lists only tar tables.
-                copyDensityEvent.Invoke(this, new ModelEventCopyDensity(densityIndex - 1, rgrIndex - 1, densityFromIndex, rgrFromIndex)); //ссылка на контроллер
+                copyDensityEvent.Invoke(this, new ModelEventCopyDensity(densityIndex - 1, rgrIndex - 1, densityFromIndex, rgrFromIndex));
             }
             catch
             {
@@ -467,7 +467,7 @@ namespace CoefficientsCalculation
                 // nameOfTarTable must equal a stored Path exactly; no match gives index -1 and an
                 // exception shown in a message box.
                 report.File[report.File.FindIndex(el => el.Path == nameOfTarTable)].Point.Add(newPoint);
-                addTarRowEvent.Invoke(this, new ModelEventAddTarRow()); //ссылка на контроллер
+                addTarRowEvent.Invoke(this, new ModelEventAddTarRow());
             }
             catch (Exception ex)
             {
@@ -484,7 +484,7 @@ namespace CoefficientsCalculation
             try
             {
                 report.File[report.File.FindIndex(el => el.Path == nameOfTarTable)].Point.RemoveAt(removeIndex);
-                removeTarRowEvent.Invoke(this, new ModelEventRemoveTarRow()); //ссылка на контроллер
+                removeTarRowEvent.Invoke(this, new ModelEventRemoveTarRow());
             }
             catch (Exception ex)
             {

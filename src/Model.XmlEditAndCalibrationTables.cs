@@ -12,12 +12,12 @@ namespace CoefficientsCalculation
     public partial class Model : IModel
     {
         #region Реализация xml
-        #region Запись xml
+        #region Изменение xml
 
         /// <summary>
         /// Edits one cell of the surface coefficient grid. Only the last entry in report.File that
-        /// has a non-null Surface is edited; if none has one, tryrow stays 0 and trystr is empty,
-        /// so any edit throws and is reported in the message box.
+        /// has a non-null Surface is edited; if none has one, surfaceCount stays 0 and surfaceValues
+        /// is empty, so any edit throws and is reported in the message box.
         /// </summary>
         public void ChangeXml1(int _row, int _column, string _newValue)
         {
@@ -28,41 +28,41 @@ namespace CoefficientsCalculation
                     // The whole grid is copied to strings, one cell is replaced, and then every
                     // row is written back, so the six columns keep the order a0, a1, a2, a11, a22,
                     // a12 in both loops.
-                    int tryrow = 0;
-                    int tryvalue = 0;
+                    int surfaceCount = 0;
+                    int surfaceFileIndex = 0;
                     for (int i = 0; i < report.File.Count; i++)
                     {
                         if (report.File.ElementAt(i).Surface != null)
                         {
-                            tryvalue = i;
-                            tryrow = report.File.ElementAt(tryvalue).Surface.Count;
+                            surfaceFileIndex = i;
+                            surfaceCount = report.File.ElementAt(surfaceFileIndex).Surface.Count;
                         }
                     }
-                    List<List<string>> trystr = new List<List<string>>();
-                    for (int i = 0; i < tryrow; i++)
+                    List<List<string>> surfaceValues = new List<List<string>>();
+                    for (int i = 0; i < surfaceCount; i++)
                     {
-                        trystr.Add(new List<string>());
-                        trystr[i].Add(report.File.ElementAt(tryvalue).Surface.ElementAt(i).A0);
-                        trystr[i].Add(report.File.ElementAt(tryvalue).Surface.ElementAt(i).A1);
-                        trystr[i].Add(report.File.ElementAt(tryvalue).Surface.ElementAt(i).A2);
-                        trystr[i].Add(report.File.ElementAt(tryvalue).Surface.ElementAt(i).A11);
-                        trystr[i].Add(report.File.ElementAt(tryvalue).Surface.ElementAt(i).A22);
-                        trystr[i].Add(report.File.ElementAt(tryvalue).Surface.ElementAt(i).A12);
+                        surfaceValues.Add(new List<string>());
+                        surfaceValues[i].Add(report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A0);
+                        surfaceValues[i].Add(report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A1);
+                        surfaceValues[i].Add(report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A2);
+                        surfaceValues[i].Add(report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A11);
+                        surfaceValues[i].Add(report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A22);
+                        surfaceValues[i].Add(report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A12);
                     }
                     // Points become commas before parsing, so "1.5" is read as 1,5 where the comma
                     // is the decimal separator. The value is then stored with seven decimals, for
                     // example 1,5000000.
                     string formatStr = _newValue.Replace('.', ',');
                     string NewValueDoubleToStr = String.Format("{0:0.0000000}", double.Parse(formatStr));
-                    trystr[_row][_column] = NewValueDoubleToStr;
-                    for (int i = 0; i < tryrow; i++)
+                    surfaceValues[_row][_column] = NewValueDoubleToStr;
+                    for (int i = 0; i < surfaceCount; i++)
                     {
-                        report.File.ElementAt(tryvalue).Surface.ElementAt(i).A0 = trystr[i][0];
-                        report.File.ElementAt(tryvalue).Surface.ElementAt(i).A1 = trystr[i][1];
-                        report.File.ElementAt(tryvalue).Surface.ElementAt(i).A2 = trystr[i][2];
-                        report.File.ElementAt(tryvalue).Surface.ElementAt(i).A11 = trystr[i][3];
-                        report.File.ElementAt(tryvalue).Surface.ElementAt(i).A22 = trystr[i][4];
-                        report.File.ElementAt(tryvalue).Surface.ElementAt(i).A12 = trystr[i][5];
+                        report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A0 = surfaceValues[i][0];
+                        report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A1 = surfaceValues[i][1];
+                        report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A2 = surfaceValues[i][2];
+                        report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A11 = surfaceValues[i][3];
+                        report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A22 = surfaceValues[i][4];
+                        report.File.ElementAt(surfaceFileIndex).Surface.ElementAt(i).A12 = surfaceValues[i][5];
                     }
                 }
                 // An empty value skips the edit and raises error event 3 instead.
@@ -97,11 +97,11 @@ namespace CoefficientsCalculation
             {
                 if (_row >= 0 && _column >= 0 && _newValue != "")
                 {
-                    int tryvalue = numTable < report.File.FindIndex(el => el.Surface != null) ? numTable : numTable + 1;
+                    int fileIndex = numTable < report.File.FindIndex(el => el.Surface != null) ? numTable : numTable + 1;
                     string formatStr = _newValue.Replace('.', ',');
                     string NewValueDoubleToStr = String.Format("{0:0.0000000}", double.Parse(formatStr));
-                    if (_column == 0) { report.File.ElementAt(tryvalue).Point.ElementAt(_row).X = NewValueDoubleToStr; }
-                    else if (_column == 1) { report.File.ElementAt(tryvalue).Point.ElementAt(_row).Y = NewValueDoubleToStr; }
+                    if (_column == 0) { report.File.ElementAt(fileIndex).Point.ElementAt(_row).X = NewValueDoubleToStr; }
+                    else if (_column == 1) { report.File.ElementAt(fileIndex).Point.ElementAt(_row).Y = NewValueDoubleToStr; }
                 } if (_newValue == "")
                 {
                    errorCountEvent(this, new ModelEventErrorCount(3, "changeXML"));

@@ -533,7 +533,7 @@ namespace CoefficientsCalculation
                 }
                 // colorsList must hold at least as many entries as axisList, otherwise ElementAt
                 // throws.
-                colorsOfAixs();
+                colorsOfAxis();
                 int v;
                 for (v = sumOfReadAxis; v < axisList.Count; v++) {
                     maxListF.Add(axisList[v].maxOfAxis);
@@ -582,7 +582,7 @@ namespace CoefficientsCalculation
         {
             // Colours are reassigned by position before the channels are copied into the per-chart
             // lists.
-            colorsOfAixs();
+            colorsOfAxis();
             List<int> minListsSizeDateTime = new List<int>();
             List<int> minListsSizePointPair = new List<int>();
             for (int i = 0; i < axisList.Count; i++)
@@ -763,7 +763,7 @@ namespace CoefficientsCalculation
         /// <summary>
         /// Цвета осей
         /// </summary>
-        public void colorsOfAixs()
+        public void colorsOfAxis()
         {
             int i;
             for (i = 0; i < axisList.Count; i++)

@@ -10,7 +10,7 @@ namespace CoefficientsCalculation
     public class ModelEventReCalculate
     {
         public List<PointPairList> newfiltredArr1;
-        public List<PointPairList> newFiltresArrError1;
+        public List<PointPairList> newFiltredArrError1;
         public string newName1;
         public string newColor1;
         public string newNameError1;
@@ -28,10 +28,8 @@ namespace CoefficientsCalculation
         public ModelEventReCalculate(List<PointPairList> newfiltredArr2, List<PointPairList> newFiltredArrError2, string newName2, string newColor2, string newNameError2, string newColorError2, List<double> newMax2, List<double> newMin2, List<double> newMaxError2, List<double> newMinError2, List<bool> newVisible2, bool newReCalcCheck2,
             List<double> newMaxList2, List<double> newMinList2)
         {
-            // The field name differs from the parameter name by one letter; both refer to the
-            // error data.
             newfiltredArr1 = newfiltredArr2;
-            newFiltresArrError1 = newFiltredArrError2;
+            newFiltredArrError1 = newFiltredArrError2;
             newName1 = newName2;
             newColor1 = newColor2;
             newNameError1 = newNameError2;

@@ -20,7 +20,7 @@ namespace CoefficientsCalculation
         /// <summary>
         /// The last parameter carries the double-click state.
         /// </summary>
-        public ModelEventZoom(int leftBorder2, int rightBorder2, List<double> maxList2, List<double> minList2, double nowTimeStart2, double nowTimeFinish2, bool filterOfMassives2, bool doulbeClickCheck2){
+        public ModelEventZoom(int leftBorder2, int rightBorder2, List<double> maxList2, List<double> minList2, double nowTimeStart2, double nowTimeFinish2, bool filterOfMassives2, bool doubleClickCheck2){
             
             leftBorder1 = leftBorder2;
             rightBorder1 = rightBorder2;
@@ -29,7 +29,7 @@ namespace CoefficientsCalculation
             nowTimeStart1 = nowTimeStart2;
             nowTimeFinish1 = nowTimeFinish2;
             filterOfMassives1 = filterOfMassives2;
-            doubleClickCheck1 = doulbeClickCheck2;
+            doubleClickCheck1 = doubleClickCheck2;
         }
     }
 }
